@@ -1,0 +1,68 @@
+using UnityEngine;
+
+[System.Serializable]
+public class CPUExplode : MonoBehaviour {
+
+	public Transform explosionPlayerPrefab;
+	public Transform explosionEnemyPrefab;
+	public Transform explosionLandSeaPrefab;
+
+	private object parentsName;
+    private GameObject obj;
+	private bool deathNell = false;
+	
+	// apply wind to projectile(if any wind has spawned)
+	public void FixedUpdate () {
+		if (GameManager.gameWind!=0.0f) {
+			Vector3 velocity = rigidbody.velocity;
+			velocity.x += (GameState.xWind/2);
+			rigidbody.velocity = velocity;
+			velocity = rigidbody.velocity;
+			velocity.z += (GameState.zWind/2);
+			rigidbody.velocity = velocity;
+		}
+	}
+	
+	// listen for any collisions and detonate
+	public void OnCollisionEnter(Collision collision){
+		
+		var oTemp = collision.contacts[0];
+		var rot = Quaternion.FromToRotation(Vector3.up, oTemp.normal);
+		var pos = oTemp.point;
+		
+		var objectName = collision.collider.name;
+		
+		if (objectName == "Player") {
+			Instantiate(explosionPlayerPrefab, pos, rot);				
+		} 
+		else if (collision.collider.name.IndexOf("cpuTurret")>-1){
+			Instantiate(explosionEnemyPrefab, pos, rot);									    
+		}
+		else if (collision.collider.name.IndexOf("barrel")>-1){
+			Instantiate(explosionEnemyPrefab, pos, rot);
+		} 
+		else if (collision.collider.name.IndexOf("turret")>-1){
+			Instantiate(explosionEnemyPrefab, pos, rot);									    
+		}
+		else if (collision.collider.name.IndexOf("baseCollider")>-1){
+			Instantiate(explosionEnemyPrefab, pos, rot);									    
+		}
+		else {
+			Instantiate(explosionLandSeaPrefab, pos, rot);
+		}
+        
+        // do damage to cpu or player
+		obj = GameObject.Find((string)parentsName);
+		if (obj != null){
+			// send message to the tank body with collision info that contains damage info
+			obj.SendMessage ("ExplosionPoint", collision);		
+		}
+		
+		Destroy(gameObject);
+	}
+
+    public void StoreParentName(object @string) {
+      parentsName = @string;    
+    }
+
+}

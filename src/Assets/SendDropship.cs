@@ -1,0 +1,22 @@
+using UnityEngine;
+using System.Collections;
+
+public class SendDropship : MonoBehaviour
+{
+	public GameObject Dropship;
+
+	public IEnumerator Main()
+	{
+		yield return StartCoroutine(drop());
+	}
+
+	public IEnumerator drop()
+	{
+		yield return new WaitForSeconds(2);
+		GameObject.Find("Airfield/BlackHole").SendMessage("BlackOn");
+
+		GameObject clone;
+
+		clone = (GameObject)Instantiate(Dropship, new Vector3(300, 53.38f, 1136), Quaternion.identity);
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using System.Collections;
+
+public partial class FireProjectile : MonoBehaviour
+{
+	public Rigidbody projectile;
+	public AudioSource nukeSound;
+	public float shotDelayTime;
+	public Renderer redLightBlink;
+	public AudioClip nukeEnabled;
+	public AudioClip nukeDeployed;
+
+	public IEnumerator ArmMegaBlast()
+	{
+		for (float CO = shotDelayTime; CO > 0; CO -= Time.deltaTime)
+		{
+			gameObject.SendMessage(("ChangeShotDelay"), CO, SendMessageOptions.DontRequireReceiver);
+			PlayNukeDisabled();
+			yield return null;
+		}
+		yield return StartCoroutine(Fire());
+	}
+
+	void OnMouseDown()
+	{
+		StartCoroutine(PlayNukeEnabled(0.2f));
+		StartCoroutine(ArmMegaBlast());
+	}
+
+	public IEnumerator Fire()
+	{
+		yield return StartCoroutine(PlayNukeDeployed(0.75f));
+		Rigidbody fireInstance = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
+	}
+}

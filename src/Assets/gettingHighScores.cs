@@ -1,0 +1,99 @@
+using UnityEngine;
+using System.Collections;
+
+public class DisplayHighScores : MonoBehaviour
+{
+	public string url = "www.scores-host.example/highscores/getHS.php";
+	public int maxEntryCount = 50;
+	public int pages;
+	public int currentPage;
+	public Color color;
+	public Color tempColor;
+	public Color fadedColor;
+	public bool colorPath;
+	public float colorStep;
+
+	IEnumerator Start()
+	{
+		pages = 1;
+		currentPage = 1;
+		StartCoroutine("GettingScores");
+		colorPath = false;
+		colorStep = 0.1f;
+
+		for (float e = 0; e < 32; e++)
+		{
+			tempColor = gameObject.guiText.font.material.color;
+			fadedColor = new Color(255, 255, 255, 0);
+
+			if (e % 2 == 0)
+			{
+				gameObject.guiText.text = "IAMPILOT";
+				colorStep += 0.1f;
+			}
+			else if (e % 4 == 0)
+			{
+				gameObject.guiText.text = "IAMPILOT";
+			}
+			else
+			{
+				gameObject.guiText.text = "IAMPILOT|";
+			}
+
+			yield return new WaitForSeconds(0.2f);
+		}
+		gameObject.guiText.text = "";
+	}
+
+	public IEnumerator GettingScores()
+	{
+		WWWForm form = new WWWForm();
+		form.AddField("pass", "PASSWORD_PLACEHOLDER");
+		form.AddField("game", "bombard");
+		form.AddField("tabulate", "true");
+		Debug.Log("Started");
+		hashManipulator hashProcessor = new hashManipulator();
+		Hashtable encodedHash = hashProcessor.md2Encode("", "", "", form);
+		ArrayList keys = new ArrayList(encodedHash.Keys);
+		for (int i = 0; i < encodedHash.Count; i++)
+		{
+			form.AddField(keys[i].ToString(), System.Convert.ToString(encodedHash[keys[i]]));
+		}
+		WWW hS = new WWW(url, form);
+		yield return hS;
+
+		Debug.Log(hS.text);
+		if (hS == null || hS.text == "")
+		{
+			Debug.Log("Failed");
+		}
+		else
+		{
+			tempTable = setScoreCount(hS.text);
+			if (pages > 1)
+			{
+				for (int line = (currentPage - 1) * 25 + 1; line < Mathf.Min(maxEntryCount, ((currentPage + 1) * 25) + 1); line++)
+				{
+					gameObject.guiText.text += tempTable[line] + "\n";
+				}
+			}
+			else
+				gameObject.guiText.text += tempTable[0] + "\n";
+		}
+	}
+
+	private ArrayList pageArray = new ArrayList();
+	private Hashtable tempTable = new Hashtable();
+
+	public Hashtable setScoreCount(string hSString)
+	{
+		foreach (string line in hSString.Split('\n'))
+		{
+			if (line != "" && line != " ")
+			{
+				tempTable.Add(tempTable.Keys.Count, line);
+			}
+		}
+		return tempTable;
+	}
+}

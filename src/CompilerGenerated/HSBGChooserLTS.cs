@@ -1,0 +1,45 @@
+#pragma warning disable 109
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable()]
+public class HSBGChooserLTS : UnityEngine.MonoBehaviour {
+
+    public UnityEngine.Texture2D spacemen;
+
+    public UnityEngine.Texture2D reds;
+
+    public UnityEngine.Texture2D goodguys;
+
+    public UnityEngine.Texture2D tinmen;
+
+    public HSBGChooserLTS() {
+    }
+
+    public virtual void Awake() {
+        int i = global::GameManager.sel_turret;
+        if (i == 1) {
+            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", spacemen);
+        }
+        else {
+            if (i == 2) {
+                RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", reds);
+            }
+            else {
+                if (i == 3) {
+                    RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", goodguys);
+                }
+                else {
+                    if (i == 4) {
+                        RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", tinmen);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void Main() {
+    }
+}
+#pragma warning restore 109

@@ -1,0 +1,33 @@
+#pragma warning disable 109
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable()]
+public class SetUpGoTo : UnityEngine.MonoBehaviour {
+
+    public SetUpGoTo() {
+    }
+
+    public virtual void Update() {
+        SetUpGoTo self_ = this;
+        if (global::GameManager.ready) {
+            if (!global::GameManager.DEMO) {
+                UnityEngine.Application.LoadLevel("HSChecking");
+            }
+            else {
+                StartCoroutine_Auto(self_.GettingScores());
+                UnityEngine.Application.LoadLevel("Demo_Intro");
+            }
+        }
+    }
+
+    public virtual global::CompilerGenerated.GettingScores___generator164 GettingScores() {
+        return new global::CompilerGenerated.GettingScores___generator164();
+    }
+
+    public virtual void Main() {
+    }
+}
+#pragma warning restore 109

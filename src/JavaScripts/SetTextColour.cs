@@ -1,0 +1,10 @@
+[System.Serializable()]
+public class SetTextColour : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.Color Colour;
+
+	public virtual void Start()
+	{
+		(( (( guiText )).material )).color = Colour;
+	}
+}

@@ -1,0 +1,8 @@
+[System.Serializable()]
+public class scoreDebug : UnityEngine.MonoBehaviour
+{
+	public virtual void Update()
+	{
+		(( guiText )).text = GameManager.gameScore.ToString();
+	}
+}

@@ -1,0 +1,217 @@
+using UnityEngine;
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class FireProjectile : MonoBehaviour
+{
+    private Rigidbody instantiatedProjectile;
+
+    public Rigidbody projectile;
+
+    public Transform coolcam;
+
+    private Transform instantiatedcoolcam;
+
+    private bool playerFired;
+
+    //added for velocity gui
+    public static float muzzleVelocity = (float)40;
+
+    private object velocityGUI;
+
+    private float maxMuzzleVelocity;
+
+    public FireProjectile()
+    {
+        this.___initializer();
+    }
+
+    public virtual void Start()
+    {
+        muzzleVelocity = (float)40;
+
+        //used for velocityGUI
+        velocityGUI = GameObject.Find("GUI/velocity");
+        UnityRuntimeServices.Invoke(velocityGUI, "SendMessage", new object[] { "SetVelocityTexture", muzzleVelocity }, typeof(MonoBehaviour));
+    }
+
+    public virtual void Update()
+    {
+        FireProjectile fireProjectile = this;
+
+        //Destroy Projectile mid-flight
+            if (GameManager.sel_turret == 1)
+            {
+                if (Input.GetButton("ProjectileDestruct"))
+                {
+                    if ((bool)instantiatedProjectile)
+                    {
+                        instantiatedProjectile.SendMessage("SelfDestruct");
+                    }
+                }
+            }
+
+        //controls/commands for nudge mechanism
+        if (GameManager.sel_turret == 3)
+        {
+            if (Input.GetButtonUp("NudgeLeft"))
+            {
+                if ((bool)instantiatedProjectile)
+                {
+                    instantiatedProjectile.velocity = instantiatedProjectile.velocity - (base.transform).TransformDirection((float)1, (float)0, (float)0);
+                }
+            }
+            else if (Input.GetButtonUp("NudgeRight"))
+            {
+                if ((bool)instantiatedProjectile)
+                {
+                    instantiatedProjectile.velocity = instantiatedProjectile.velocity + (base.transform).TransformDirection((float)1, (float)0, (float)0);
+                }
+            }
+        }
+
+        if (Input.GetButton("SetMegaBlast"))
+        {
+            if (!playerFired)
+            {
+                fireProjectile.StartCoroutine(fireProjectile.ArmMegaBlast());
+            }
+        }
+        if (Input.GetButtonDown("Fire"))
+        {
+            if (!GameManager.shieldState)
+            {
+                if (!playerFired)
+                {
+                    fireProjectile.StartCoroutine(fireProjectile.Fire());
+                }
+            }
+        }
+        //Increase/decrease velocity of projectile
+        if (Input.GetButton("FastModifier"))
+        {
+            if (Input.GetButton("VelocityUp"))
+            {
+                if (muzzleVelocity < maxMuzzleVelocity)
+                {
+                    muzzleVelocity += (float)0.1 * 300 * Time.deltaTime;
+                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                }
+            }
+            else if (Input.GetButton("VelocityDown"))
+            {
+                if (muzzleVelocity > (float)10)
+                {
+                    muzzleVelocity -= (float)0.1 * 300 * Time.deltaTime;
+                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                }
+            }
+        }
+        else if (Input.GetButton("SlowModifier"))
+        {
+            if (Input.GetButton("VelocityUp"))
+            {
+                if (muzzleVelocity < maxMuzzleVelocity)
+                {
+                    muzzleVelocity += (float)0.1 * 10 * Time.deltaTime;
+                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                }
+            }
+            else if (Input.GetButton("VelocityDown"))
+            {
+                if (muzzleVelocity > (float)10)
+                {
+                    muzzleVelocity -= (float)0.1 * 10 * Time.deltaTime;
+                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                }
+            }
+        }
+        else if (Input.GetButton("VelocityUp"))
+        {
+            if (muzzleVelocity < maxMuzzleVelocity)
+            {
+                muzzleVelocity += (float)0.1 * 100 * Time.deltaTime;
+                fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+            }
+        }
+        else if (Input.GetButton("VelocityDown"))
+        {
+            if (muzzleVelocity > (float)10)
+            {
+                muzzleVelocity -= (float)0.1 * 100 * Time.deltaTime;
+                fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+            }
+        }
+    }
+
+    public CompilerGenerated.Fire___generator157 Fire()
+    {
+        return new CompilerGenerated.Fire___generator157(this);
+    }
+
+    public virtual void SetFireState(object state)
+    {
+        if (RuntimeServices.EqualityOperator(state, 1))
+        {
+            this.playerFired = false;
+            GameManager.playerProjectileInFlight = false;
+        }
+        else
+        {
+            this.playerFired = true;
+            GameManager.playerProjectileInFlight = true;
+        }
+    }
+
+    //sends an update to the guiTexture (velocity)
+    public virtual void SetGUITextureDisplay(object val)
+    {
+        UnityRuntimeServices.Invoke(this.velocityGUI, "SendMessage", new object[] { "SetVelocityTexture", val }, typeof(MonoBehaviour));
+    }
+
+    public CompilerGenerated.ArmMegaBlast___generator156 ArmMegaBlast()
+    {
+        return new CompilerGenerated.ArmMegaBlast___generator156(this);
+    }
+
+    public CompilerGenerated.PlayNukeEnabled___generator158 PlayNukeEnabled(object delay)
+    {
+        return new CompilerGenerated.PlayNukeEnabled___generator158(delay);
+    }
+
+    public CompilerGenerated.PlayNukeDeployed___generator159 PlayNukeDeployed(object delay)
+    {
+        return new CompilerGenerated.PlayNukeDeployed___generator159(delay);
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    // Warning: Only compiler internal code should call this method
+    internal virtual void ___initializer()
+    {
+        playerFired = false;
+        this.maxMuzzleVelocity = (float)71;
+    }
+
+    // Warning: Only compiler internal code should call this method
+    internal virtual void ___instantiatedProjectile(Rigidbody value)
+    {
+        instantiatedProjectile = value;
+    }
+
+    // Warning: Only compiler internal code should call this method
+    internal virtual Rigidbody ___instantiatedProjectile()
+    {
+        return this.instantiatedProjectile;
+    }
+
+    // Warning: Only compiler internal code should call this method
+    internal virtual void ___playerFired(bool value)
+    {
+        playerFired = value;
+    }
+}

@@ -1,0 +1,8 @@
+[System.Serializable()]
+public class MouseClickHide : UnityEngine.MonoBehaviour
+{
+	public virtual void OnMouseDown()
+	{
+		Boo.Lang.Runtime.RuntimeServices.SetProperty(guiElement, "enabled", false);
+	}
+}

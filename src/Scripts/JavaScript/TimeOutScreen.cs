@@ -1,0 +1,22 @@
+[System.Serializable()]
+public partial class TimeOutScreen : UnityEngine.MonoBehaviour
+{
+	public virtual void Start()
+	{
+		if (!(( UnityEngine.Time.timeScale == 1f )))
+		{
+			UnityEngine.Time.timeScale = 1f;
+		}
+	}
+
+	public virtual void Update()
+	{
+		TimeOutScreen self = this;
+		StartCoroutine_Auto(self.Waiting());
+	}
+
+	public virtual void OnMouseDown()
+	{
+		UnityEngine.Application.LoadLevel("GameScore");
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class PanoCamAdjust : MonoBehaviour
+{
+    public PanoCamAdjust()
+    {
+    }
+
+    public virtual void Start()
+    {
+        //used to adjust the scene camera elevation and position to a appropriate
+        //gaming level since the pano level atmosphere was already exported with the
+        //cinema scene version therefore the camera supported height is higher up and upwards.
+        if (GameManager.whichLevel == "RingLevel")
+        {
+            int ringHeight = 5;
+            Vector3 position = (base.transform).localPosition;
+            position.y = (float)ringHeight;
+            (base.transform).localPosition = position;
+            (base.transform).Rotate(30, (float)0, (float)0);
+        }
+        else
+        {
+            float defaultHeight = (float)1.6;
+            Vector3 defaultPosition = (base.transform).localPosition;
+            defaultPosition.y = defaultHeight;
+            (base.transform).localPosition = defaultPosition;
+            (base.transform).Rotate((float)0, (float)0, (float)0);
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
