@@ -56,4 +56,17 @@ public class CPUTurretAI : MonoBehaviour
 			Instantiate(projectile, turretHead.transform.position, newrotation);
 		}
 	}
+
+	public void StoreHuntTime(int huntTime)
+	{
+		shotDelay = huntTime;
+	}
+
+	public void SetTargetSelectState(string state)
+	{
+		if (state == "player")
+		{
+			objectToTrackName = "Player";
+		}
+	}
 }

@@ -29,4 +29,32 @@ public partial class SendHS : MonoBehaviour
 			gameObject.guiText.text = hs.text;
 		}
 	}
+
+	// the round's fields, as GameManager.PostScore sends them to the score server
+	public Hashtable sendHS()
+	{
+		Hashtable fields = new Hashtable();
+		fields["score"] = GameManager.scoreFinalScore;
+		fields["killed"] = GameManager.playerScore;
+		fields["fought"] = GameManager.enemiesFought + GameManager.sel_enemies;
+		fields["difficulty"] = GameManager.sel_diff;
+		fields["time"] = GameManager.realTime;
+		fields["name"] = PlayerPrefs.GetString("Player's Name");
+		fields["last"] = GameManager.lastStanding;
+		fields["turrets"] = GameManager.sel_turret;
+		fields["ver"] = GameManager.instance.___vn();
+		fields["env"] = GameManager.whichLevel;
+		fields["email"] = GameManager.email;
+		fields["userid"] = GameManager.userid;
+		fields["shotsfired"] = GameManager.shotsFired;
+		fields["radiusblast"] = GameManager.radiusblastHits;
+		fields["directhits"] = GameManager.directHits;
+		fields["bombers"] = GameManager.bombersDestroyed;
+		fields["dropships"] = GameManager.dropshipsDestroyed;
+		fields["hbunker"] = GameManager.bunkerHDestroyed;
+		fields["mbunker"] = GameManager.bunkerMDestroyed;
+		fields["sbunker"] = GameManager.bunkerSDestroyed;
+		fields["cbunker"] = GameManager.bunkerCDestroyed;
+		return fields;
+	}
 }

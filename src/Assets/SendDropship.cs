@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class SendDropship : MonoBehaviour
+public partial class SendDropship : MonoBehaviour
 {
 	public GameObject Dropship;
 

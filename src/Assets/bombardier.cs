@@ -67,4 +67,9 @@ public partial class Bombardier : MonoBehaviour
 			yield return null;
 		}
 	}
+
+	public void DropDaBomb()
+	{
+		Instantiate(bomb, transform.position, transform.rotation);
+	}
 }

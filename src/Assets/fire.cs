@@ -3,7 +3,6 @@ using System.Collections;
 
 public partial class FireProjectile : MonoBehaviour
 {
-	public Rigidbody projectile;
 	public AudioSource nukeSound;
 	public float shotDelayTime;
 	public Renderer redLightBlink;

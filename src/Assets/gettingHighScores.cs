@@ -47,39 +47,12 @@ public class DisplayHighScores : MonoBehaviour
 
 	public IEnumerator GettingScores()
 	{
-		WWWForm form = new WWWForm();
-		form.AddField("pass", "PASSWORD_PLACEHOLDER");
-		form.AddField("game", "bombard");
-		form.AddField("tabulate", "true");
-		Debug.Log("Started");
-		hashManipulator hashProcessor = new hashManipulator();
-		Hashtable encodedHash = hashProcessor.md2Encode("", "", "", form);
-		ArrayList keys = new ArrayList(encodedHash.Keys);
-		for (int i = 0; i < encodedHash.Count; i++)
-		{
-			form.AddField(keys[i].ToString(), System.Convert.ToString(encodedHash[keys[i]]));
-		}
-		WWW hS = new WWW(url, form);
-		yield return hS;
+		return new CompilerGenerated.GettingScores___generator162_Enumerator(this);
+	}
 
-		Debug.Log(hS.text);
-		if (hS == null || hS.text == "")
-		{
-			Debug.Log("Failed");
-		}
-		else
-		{
-			tempTable = setScoreCount(hS.text);
-			if (pages > 1)
-			{
-				for (int line = (currentPage - 1) * 25 + 1; line < Mathf.Min(maxEntryCount, ((currentPage + 1) * 25) + 1); line++)
-				{
-					gameObject.guiText.text += tempTable[line] + "\n";
-				}
-			}
-			else
-				gameObject.guiText.text += tempTable[0] + "\n";
-		}
+	public string WhichScores()
+	{
+		return url;
 	}
 
 	private ArrayList pageArray = new ArrayList();

@@ -24,55 +24,12 @@ public class DisplayPlayerStats : MonoBehaviour
 
 	public IEnumerator GettingStats()
 	{
-		WWWForm form = new WWWForm();
-		form.AddField("pass", "PASSWORD_PLACEHOLDER");
-		form.AddField("game", "bombard");
-		form.AddField("tabulate", "true");
-		Debug.Log("Started");
-		hashManipulator hashProcessor = new hashManipulator();
-		Hashtable encodedHash = hashProcessor.md2Encode("", "", "", form);
-		ArrayList keys = new ArrayList(encodedHash.Keys);
-		for (int i = 0; i < encodedHash.Count; i++)
-		{
-			form.AddField(keys[i].ToString(), System.Convert.ToString(encodedHash[keys[i]]));
-		}
-		WWW hS = new WWW(url, form);
-		yield return hS;
+		return new CompilerGenerated.GettingStats___generator163_Enumerator(this);
+	}
 
-		Debug.Log(hS.text);
-		if (hS == null || hS.text == "")
-		{
-			Debug.Log("Failed");
-		}
-		else
-		{
-			int t;
-			for (t = 0; t < RetainTournamentScore.bonus.Length; t++)
-			{
-				RetainTournamentScore.bonus[t] = 0;
-			}
-			RetainTournamentScore.name = "";
-			RetainTournamentScore.finaltime = "";
-			RetainTournamentScore.score = "";
-			RetainTournamentScore.time = 0;
-			RetainTournamentScore.bonusScore = 0;
-			RetainTournamentScore.finalScore = 0;
-			RetainTournamentScore.bombersResupplied = 0;
-			RetainTournamentScore.target = 0;
-			yield return new WaitForSeconds(1);
-			tempTable = setScoreCount(hS.text);
-			if (pages > 1)
-			{
-				for (int line = (currentPage - 1) * 25 + 1; line < Mathf.Min(maxEntryCount, ((currentPage + 1) * 25) + 1); line++)
-				{
-					gameObject.guiText.text += tempTable[line] + "\n";
-				}
-			}
-			else
-			{
-				gameObject.guiText.text += tempTable[0];
-			}
-		}
+	public string WhichScores()
+	{
+		return url;
 	}
 
 	private ArrayList pageArray = new ArrayList();

@@ -5,6 +5,10 @@ public class coolCamControl : MonoBehaviour
 {
 	public GameObject EMP;
 	public GameObject flash;
+	public Camera cam;
+	private GameObject coolHUD;
+	private GameObject noiseCam;
+	private bool killingMe;
 
 	void Start()
 	{
@@ -14,12 +18,21 @@ public class coolCamControl : MonoBehaviour
 
 	public IEnumerator killme()
 	{
-		yield return new WaitForSeconds(2);
-		Instantiate(EMP, new Vector3(0, -200, 0), Quaternion.identity);
-		Instantiate(flash, new Vector3(0, -200, 0), Quaternion.identity);
-		yield return new WaitForSeconds(9);
-		AudioListener.pause = true;
-		AudioListener.volume = 0f;
-		Time.timeScale = 0;
+		return new CompilerGenerated.killme___generator161_Enumerator(this);
+	}
+
+	internal virtual GameObject ___coolHUD()
+	{
+		return coolHUD;
+	}
+
+	internal virtual GameObject ___noiseCam()
+	{
+		return noiseCam;
+	}
+
+	internal virtual void ___killingMe(bool value)
+	{
+		killingMe = value;
 	}
 }

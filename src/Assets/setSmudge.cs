@@ -11,6 +11,17 @@ public class SetSmudge : MonoBehaviour
 	public GameObject damagedBomber;
 	public GameObject repairedBomber;
 	public GameObject playerBomber;
+	public Texture cameraSmudge0;
+	public Texture cameraSmudge1;
+	public Texture cameraSmudge2;
+	public Texture cameraSmudge3;
+	public Texture cameraSmudge4;
+	public Texture cameraSmudge5;
+	public Texture cameraSmudge6;
+	public Texture cameraSmudge7;
+	public Texture cameraSmudge8;
+	public Texture cameraSmudge9;
+	public Texture cameraSmudge10;
 
 	void Start()
 	{
@@ -19,19 +30,6 @@ public class SetSmudge : MonoBehaviour
 
 	public IEnumerator SetCameraSmudge(object which)
 	{
-		if (System.Convert.ToInt32(which) == 0)
-		{
-			yield return new WaitForSeconds(2.3f);
-			GameObject clone;
-			clone = (GameObject)Instantiate(waterSmudgeFX, new Vector3(-4.29f, 5, 74.17f), Quaternion.identity);
-			Destroy(CPUBomber);
-			AudioSource.PlayClipAtPoint(waterSound, Vector3.zero, 5000);
-			sendNewMission.CPUSK90_multi = 0;
-		}
-		else
-		{
-			yield return new WaitForSeconds(3);
-			GameObject clone = (GameObject)Instantiate(asphaltSmudgeFX, new Vector3(-4.29f, 5, 74.17f), Quaternion.identity);
-		}
+		return new CompilerGenerated.SetCameraSmudge___generator160_Enumerator(which, this);
 	}
 }

@@ -160,12 +160,12 @@ public class GameState : UnityEngine.MonoBehaviour {
         HUDkills.text = (string)UnityRuntimeServices.ImplicitCast(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition((object)(GameManager.playerScore), "/"), howManyTurrets), "-"), GameManager.sel_enemies), typeof(string));
     }
 
-    public virtual global::CompilerGenerated.Waiting___generator147 Waiting() {
-        return new global::CompilerGenerated.Waiting___generator147();
+    public virtual System.Collections.IEnumerator Waiting() {
+        return new global::CompilerGenerated.Waiting___generator147_Enumerator();
     }
 
-    public virtual global::CompilerGenerated.SpeedUpWait___generator148 SpeedUpWait() {
-        return new global::CompilerGenerated.SpeedUpWait___generator148();
+    public virtual System.Collections.IEnumerator SpeedUpWait() {
+        return new global::CompilerGenerated.SpeedUpWait___generator148_Enumerator();
     }
 
     public virtual float ToPositive(object number) {

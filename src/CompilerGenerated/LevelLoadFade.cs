@@ -5,7 +5,7 @@ using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable()]
-public class LevelLoadFade : UnityEngine.MonoBehaviour {
+public partial class LevelLoadFade : UnityEngine.MonoBehaviour {
 
     public LevelLoadFade() {
     }
@@ -36,8 +36,8 @@ public class LevelLoadFade : UnityEngine.MonoBehaviour {
         UnityRuntimeServices.Invoke(go.GetComponent(typeof(LevelLoadFade)), "DoFade", new object[] {level, fadeLength, true}, typeof(UnityEngine.MonoBehaviour));
     }
 
-    public virtual global::CompilerGenerated.DoFade___generator131 DoFade(object level, float fadeLength, bool destroyTexture) {
-        return new global::CompilerGenerated.DoFade___generator131(level, fadeLength, destroyTexture, this);
+    public virtual System.Collections.IEnumerator DoFade(object level, float fadeLength, bool destroyTexture) {
+        return new global::CompilerGenerated.DoFade___generator131_Enumerator(level, fadeLength, destroyTexture, this);
     }
 
     public virtual void Main() {

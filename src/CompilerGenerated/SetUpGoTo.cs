@@ -23,8 +23,8 @@ public class SetUpGoTo : UnityEngine.MonoBehaviour {
         }
     }
 
-    public virtual global::CompilerGenerated.GettingScores___generator164 GettingScores() {
-        return new global::CompilerGenerated.GettingScores___generator164();
+    public virtual System.Collections.IEnumerator GettingScores() {
+        return new global::CompilerGenerated.GettingScores___generator164_Enumerator();
     }
 
     public virtual void Main() {

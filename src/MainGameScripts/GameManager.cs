@@ -5,7 +5,7 @@ using UnityScript.Lang;
 using Boo.Lang.Runtime;
 
 [System.Serializable]
-public class GameManager : UnityEngine.MonoBehaviour
+public partial class GameManager : UnityEngine.MonoBehaviour
 {
     public static GameManager instance;
     private string vn = "1.6";
@@ -663,24 +663,12 @@ public class GameManager : UnityEngine.MonoBehaviour
 
     public IEnumerator Waiting(object t, object level)
     {
-        yield return new WaitForSeconds(RuntimeServices.UnboxSingle(t));
-        if (RuntimeServices.EqualityOperator(level, "OutOfTime"))
-        {
-            gameOver = true;
-            enemiesDestroyed = checked(sel_enemies - playerScore);
-            StartCoroutine(WaitingTimeOut(1, level));
-
-        }
-        else if (RuntimeServices.EqualityOperator(level, "GameScore"))
-        {
-            StartCoroutine(WaitingTimeOut(1, level));
-        }
+        return new CompilerGenerated.Waiting___generator130_Enumerator(t, level, this);
     }
 
     public IEnumerator WaitingTimeOut(object t, object level)
     {
-        yield return new WaitForSeconds(RuntimeServices.UnboxSingle(t));
-        UnityEngine.Application.LoadLevel("post_game_scene");
+        return new CompilerGenerated.WaitingTimeOut___generator132_Enumerator(t, level);
     }
 
     public void SetUpHUDTimer()
@@ -703,15 +691,12 @@ public class GameManager : UnityEngine.MonoBehaviour
 
     public IEnumerator PostScore(object score, object killed, object timetaken, object player)
     {
-        UnityEngine.Debug.Log(score + ":" + killed + ":" + timetaken + ":" + player);
-        UnityEngine.WWW www = new UnityEngine.WWW("http://hiscores.example/hiscore/hifile.php?score=" + score + "&killed=" + killed + "&timetaken=" + timetaken + "&player=" + UnityEngine.WWW.EscapeURL("" + player) + "&userid=" + UnityEngine.WWW.EscapeURL("" + userid));
-        yield return www;
+        return new CompilerGenerated.PostScore___generator134_Enumerator(score, killed, timetaken, player, this);
+    }
 
-        if (www.error != null)
-        {
-            UnityEngine.Debug.Log("ERROR!" + www.error.ToString());
-        }
-        UnityEngine.Debug.Log(www.text);
+    public string ___vn()
+    {
+        return vn;
     }
 
     public bool ReturnDemoState()

@@ -4,7 +4,7 @@ using Boo.Lang.Runtime;
 using UnityScript.Lang;
 
 [Serializable]
-public class FireProjectile : MonoBehaviour
+public partial class FireProjectile : MonoBehaviour
 {
     private Rigidbody instantiatedProjectile;
 
@@ -146,11 +146,6 @@ public class FireProjectile : MonoBehaviour
         }
     }
 
-    public CompilerGenerated.Fire___generator157 Fire()
-    {
-        return new CompilerGenerated.Fire___generator157(this);
-    }
-
     public virtual void SetFireState(object state)
     {
         if (RuntimeServices.EqualityOperator(state, 1))
@@ -169,21 +164,6 @@ public class FireProjectile : MonoBehaviour
     public virtual void SetGUITextureDisplay(object val)
     {
         UnityRuntimeServices.Invoke(this.velocityGUI, "SendMessage", new object[] { "SetVelocityTexture", val }, typeof(MonoBehaviour));
-    }
-
-    public CompilerGenerated.ArmMegaBlast___generator156 ArmMegaBlast()
-    {
-        return new CompilerGenerated.ArmMegaBlast___generator156(this);
-    }
-
-    public CompilerGenerated.PlayNukeEnabled___generator158 PlayNukeEnabled(object delay)
-    {
-        return new CompilerGenerated.PlayNukeEnabled___generator158(delay);
-    }
-
-    public CompilerGenerated.PlayNukeDeployed___generator159 PlayNukeDeployed(object delay)
-    {
-        return new CompilerGenerated.PlayNukeDeployed___generator159(delay);
     }
 
     public virtual void Main()

@@ -34,4 +34,9 @@ public partial class LastTowerStanding : UnityEngine.MonoBehaviour
 	{
 		LevelLoadFade.FadeAndLoadLevel("GameScore", UnityEngine.Color.black, 0.5f);
 	}
+
+	public virtual System.Collections.IEnumerator Waiting()
+	{
+		return new CompilerGenerated.Waiting___generator166_Enumerator();
+	}
 }

@@ -11,4 +11,9 @@ public partial class Quit : UnityEngine.MonoBehaviour
 		Quit self = this;
 		StartCoroutine_Auto(self.Waiting());
 	}
+
+	public virtual System.Collections.IEnumerator Waiting()
+	{
+		return new CompilerGenerated.Waiting___generator167_Enumerator();
+	}
 }

@@ -19,4 +19,9 @@ public partial class TimeOutScreen : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Application.LoadLevel("GameScore");
 	}
+
+	public virtual System.Collections.IEnumerator Waiting()
+	{
+		return new CompilerGenerated.Waiting___generator166_Enumerator();
+	}
 }

@@ -2,11 +2,10 @@ using Boo.Lang;
 using Boo.Lang.Runtime;
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityScript.Lang;
 
 [Serializable]
-public class SendDropship : MonoBehaviour
+public partial class SendDropship : MonoBehaviour
 {
     private float yVelocity;
 
@@ -33,11 +32,6 @@ public class SendDropship : MonoBehaviour
     public SendDropship()
     {
         this.___initializer();
-    }
-
-    public CompilerGenerated.drop___generator154 drop()
-    {
-        return new CompilerGenerated.drop___generator154(this);
     }
 
     public virtual void getYcast()
@@ -152,11 +146,6 @@ public class SendDropship : MonoBehaviour
             }
         }
         return this.cpuPrefab2;
-    }
-
-    public CompilerGenerated.Main___generator155 Main()
-    {
-        return new CompilerGenerated.Main___generator155(this);
     }
 
     // Warning: Only compiler internal code should call this method

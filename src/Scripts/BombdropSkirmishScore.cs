@@ -1,0 +1,4 @@
+public class BombdropSkirmishScore
+{
+	public static int aliensShotDown;
+}

@@ -1,0 +1,4 @@
+public class CountKilledBombers
+{
+	public static int killedBombers;
+}
