@@ -53,7 +53,8 @@ public class CPUTurretAI : MonoBehaviour
 		{
 			yield return new WaitForSeconds(shotDelay);
 			Quaternion newrotation = Quaternion.AngleAxis(0, Vector3.forward) * turretHead.transform.rotation;
-			Instantiate(projectile, turretHead.transform.position, newrotation);
+			GameObject shot = (GameObject)Instantiate(projectile, turretHead.transform.position, newrotation);
+			shot.SendMessage("StoreParentName", name);
 		}
 	}
 

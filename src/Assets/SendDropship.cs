@@ -7,6 +7,8 @@ public partial class SendDropship : MonoBehaviour
 
 	public IEnumerator Main()
 	{
+		dropFrom = transform.position;
+		dropTo = transform.position;
 		yield return StartCoroutine(drop());
 	}
 
@@ -18,5 +20,7 @@ public partial class SendDropship : MonoBehaviour
 		GameObject clone;
 
 		clone = (GameObject)Instantiate(Dropship, new Vector3(300, 53.38f, 1136), Quaternion.identity);
+		getYcast();
+		RandomTowerPlacement(GameManager.sel_enemies + GameManager.enemiesFought + 1);
 	}
 }

@@ -31,6 +31,8 @@ public partial class Bombardier : MonoBehaviour
 
 	public IEnumerator Main()
 	{
+		door1 = transform.Find("door1").gameObject;
+		door2 = transform.Find("door2").gameObject;
 		yield return new WaitForSeconds(initialDelay);
 		StartCoroutine("CheckForTarget", 5);
 	}

@@ -17,6 +17,7 @@ public partial class FireProjectile : MonoBehaviour
 			PlayNukeDisabled();
 			yield return null;
 		}
+		GameManager.nukeEnabled = true;
 		yield return StartCoroutine(Fire());
 	}
 
@@ -30,5 +31,11 @@ public partial class FireProjectile : MonoBehaviour
 	{
 		yield return StartCoroutine(PlayNukeDeployed(0.75f));
 		Rigidbody fireInstance = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
+		fireInstance.velocity = transform.TransformDirection(new Vector3(0, 0, muzzleVelocity));
+		fireInstance.SendMessage("StoreParentName", transform.root.name);
+		instantiatedProjectile = fireInstance;
+		SetFireState(0);
+		GameManager.shotsFired++;
+		GameManager.haveHit = 0;
 	}
 }

@@ -13,6 +13,8 @@ public class coolCamControl : MonoBehaviour
 	void Start()
 	{
 		AudioListener.volume = 1f;
+		coolHUD = GameObject.Find("coolHUD");
+		noiseCam = GameObject.Find("noiseCam");
 		StartCoroutine(killme());
 	}
 

@@ -518,6 +518,7 @@ public partial class GameManager : UnityEngine.MonoBehaviour
 
     public void ArePrefsSet()
     {
+        SelectGameArenaRandomOrNot();
         playerTurretSelected = true;
         enemiesSelected = true;
         int whichLvl = 0;
@@ -633,7 +634,6 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         gameDifficultySelected = true;
         timeLeft = origTime;
         playerScore = 0;
-        SelectGameArenaRandomOrNot();
     }
 
     public void ArePrefsSetForDemo()

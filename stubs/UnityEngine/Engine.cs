@@ -29,11 +29,11 @@ namespace UnityEngine
             Time.Advance(deltaTime);
             foreach (MonoBehaviour b in Behaviours().Where(b => !b.started).ToList())
                 if (Alive(b)) { b.started = true; Call(b, "Start", null); }
-            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled) Call(b, "FixedUpdate", null);
-            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled) Call(b, "Update", null);
+            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled && b.started) Call(b, "FixedUpdate", null);
+            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled && b.started) Call(b, "Update", null);
             foreach (Coroutine c in coroutines.ToList()) if (!c.done && c.Ready()) c.Step();
             coroutines.RemoveAll(c => c.done);
-            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled) Call(b, "LateUpdate", null);
+            foreach (MonoBehaviour b in Behaviours()) if (Alive(b) && b.enabled && b.started) Call(b, "LateUpdate", null);
             foreach (var d in doomed.Where(d => d.Value <= Time.time).ToList()) { doomed.Remove(d); DestroyNow(d.Key); }
             Input.EndFrame();
             if (pendingLevel != null) { string level = pendingLevel; pendingLevel = null; LoadLevelNow(level); }

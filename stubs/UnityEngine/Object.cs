@@ -198,10 +198,12 @@ namespace UnityEngine
         internal bool done;
         internal object waitingFor;
         internal float resumeAt;
+        int steppedAt = -1;
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 
         internal bool Ready()
         {
+            if (steppedAt == Engine.frameCount) return false;
             switch (waitingFor)
             {
                 case WaitForSeconds _: return Time.time >= resumeAt;
@@ -215,6 +217,7 @@ namespace UnityEngine
         internal void Step()
         {
             if (done) return;
+            steppedAt = Engine.frameCount;
             if (owner.destroyed || owner.gameObject.destroyed) { done = true; return; }
             bool more;
             try { more = routine.MoveNext(); }

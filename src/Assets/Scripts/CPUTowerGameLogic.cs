@@ -183,6 +183,13 @@ public class CPUTowerGameLogic : MonoBehaviour {
 		}
 	}
 	
+	// our own shot landed (CPUExplode): a hit on the player damages it
+	public void ExplosionPoint(Collision collision) {
+		if (collision.collider.name == "Player") {
+			collision.collider.SendMessage("ApplyDamageToPlayer", new object[] {0, 34});
+		}
+	}
+
 	public int ReturnDamageAmount (){
 		return howMuchArmour;
 	}			

@@ -50,6 +50,7 @@ public class ScoreBackButton : UnityEngine.MonoBehaviour
 
 	public virtual void SendScore()
 	{
+		GameManager.instance.CalculateGameScore();
 		GameManager.instance.StartCoroutine_Auto(GameManager.instance.PostScore(GameManager.scoreFinalScore, GameManager.playerScore, GameManager.realTime, PlayersName.text));
 		UnityEngine.PlayerPrefs.SetString("Player's Name", PlayersName.text);
 	}

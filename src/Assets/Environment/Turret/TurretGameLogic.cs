@@ -200,7 +200,7 @@ public class TurretGameLogic : MonoBehaviour
 		}
 		if ((Input.GetButtonUp("EnableShields")) && GameManager.shieldAvailable && !GameManager.shieldState)
 		{
-			activateShields();
+			StartCoroutine(activateShields());
 		}
 		if ((GameManager.playerDead) && !NoiseCamera.camera.enabled)
 		{
@@ -210,6 +210,12 @@ public class TurretGameLogic : MonoBehaviour
 		{
 			NoiseCamera2.camera.enabled = true;
 		}
+	}
+
+	public void ExplosionPoint(Collision collision)
+	{
+		base.gameObject.BroadcastMessage("SetFireState", 1);
+		ExplosionPointPlayer(collision);
 	}
 
 	public void ExplosionPointPlayer(Collision collision)
@@ -426,11 +432,14 @@ public class TurretGameLogic : MonoBehaviour
 		}
 	}
 
-	public void activateShields()
+	public System.Collections.IEnumerator activateShields()
 	{
 		shieldclone = UnityEngine.Object.Instantiate(playerShield, base.transform.position, base.transform.rotation);
 		GameManager.shieldState = true;
 		GameManager.playWhichTurretSound = "shieldEnabled";
+		yield return new WaitForSeconds(GameManager.shieldTime);
+		UnityEngine.Object.Destroy((UnityEngine.Object)shieldclone);
+		GameManager.shieldState = false;
 	}
 
 	public void ApplyDamage(object damage)
