@@ -53,49 +53,39 @@ namespace Boo.Lang.Runtime
                 + (lhs == null ? "null" : lhs.GetType().FullName) + "' and '" + (rhs == null ? "null" : rhs.GetType().FullName) + "'.");
         }
 
+        // Computed in double, the result converted back by rank; integer division and modulus truncate toward zero.
         static object NumericOperator(string op, object lhs, object rhs)
         {
             int rank = Math.Max(Rank(lhs.GetType()), Rank(rhs.GetType()));
-            if (rank >= 2)
+            double a = Convert.ToDouble(lhs, CultureInfo.InvariantCulture), b = Convert.ToDouble(rhs, CultureInfo.InvariantCulture), r;
+            switch (op)
             {
-                double a = Convert.ToDouble(lhs, CultureInfo.InvariantCulture), b = Convert.ToDouble(rhs, CultureInfo.InvariantCulture), r;
-                switch (op)
-                {
-                    case "op_Addition": r = a + b; break;
-                    case "op_Subtraction": r = a - b; break;
-                    case "op_Multiply": r = a * b; break;
-                    case "op_Division": r = a / b; break;
-                    case "op_Modulus": r = a % b; break;
-                    case "op_LessThan": return a < b;
-                    case "op_LessThanOrEqual": return a <= b;
-                    case "op_GreaterThan": return a > b;
-                    case "op_GreaterThanOrEqual": return a >= b;
-                    case "op_Equality": return a == b;
-                    case "op_Inequality": return a != b;
-                    default: throw new InvalidOperationException("Operator " + op + " is not supported on numbers.");
-                }
-                return rank == 2 ? (object)(float)r : r;
+                case "op_Addition": r = a + b; break;
+                case "op_Subtraction": r = a - b; break;
+                case "op_Multiply": r = a * b; break;
+                case "op_Division": r = rank >= 2 ? a / b : Math.Truncate(a / IntDivisor(b)); break;
+                case "op_Modulus": r = a % (rank >= 2 ? b : IntDivisor(b)); break;
+                case "op_LessThan": return a < b;
+                case "op_LessThanOrEqual": return a <= b;
+                case "op_GreaterThan": return a > b;
+                case "op_GreaterThanOrEqual": return a >= b;
+                case "op_Equality": return a == b;
+                case "op_Inequality": return a != b;
+                default: throw new InvalidOperationException("Operator " + op + " is not supported on numbers.");
             }
-            else
+            switch (rank)
             {
-                long a = Convert.ToInt64(lhs, CultureInfo.InvariantCulture), b = Convert.ToInt64(rhs, CultureInfo.InvariantCulture), r;
-                switch (op)
-                {
-                    case "op_Addition": r = unchecked(a + b); break;
-                    case "op_Subtraction": r = unchecked(a - b); break;
-                    case "op_Multiply": r = unchecked(a * b); break;
-                    case "op_Division": r = a / b; break;
-                    case "op_Modulus": r = a % b; break;
-                    case "op_LessThan": return a < b;
-                    case "op_LessThanOrEqual": return a <= b;
-                    case "op_GreaterThan": return a > b;
-                    case "op_GreaterThanOrEqual": return a >= b;
-                    case "op_Equality": return a == b;
-                    case "op_Inequality": return a != b;
-                    default: throw new InvalidOperationException("Operator " + op + " is not supported on numbers.");
-                }
-                return rank == 1 ? (object)r : unchecked((int)r);
+                case 3: return r;
+                case 2: return (float)r;
+                case 1: return (long)r;
+                default: return unchecked((int)(long)r);
             }
+        }
+
+        static double IntDivisor(double b)
+        {
+            if (b == 0) throw new DivideByZeroException();
+            return b;
         }
 
         // 0 int (and smaller), 1 long, 2 float, 3 double/decimal
@@ -385,20 +375,6 @@ namespace UnityScript.Lang
         }
 
         public int Push(object value) { base.Add(value); return Count; }
-
-        public object Pop()
-        {
-            object last = base[Count - 1];
-            RemoveAt(Count - 1);
-            return last;
-        }
-
-        public object Shift()
-        {
-            object first = base[0];
-            RemoveAt(0);
-            return first;
-        }
     }
 
     public static class UnityRuntimeServices

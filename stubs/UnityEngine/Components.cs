@@ -9,20 +9,12 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public float mass = 1f;
-        public float drag;
-        public bool useGravity = true;
-        public bool isKinematic;
-        public void AddForce(Vector3 force) { velocity = velocity + force / mass; }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
     }
 
     // A collider is a box: its MeshCollider's mesh bounds, else size and center, placed by its Transform.
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger;
         public Vector3 center;
         public Vector3 size = Vector3.one;
         protected virtual Bounds LocalBounds { get { return new Bounds(center, size); } }
@@ -52,25 +44,17 @@ namespace UnityEngine
     {
         public Vector3 point;
         public Vector3 normal;
-        public Collider thisCollider;
-        public Collider otherCollider;
     }
     public class Collision
     {
         public Collider collider;
         public ContactPoint[] contacts = new ContactPoint[0];
-        public Vector3 relativeVelocity;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
     }
 
     public class Mesh : Object
     {
         public Vector3[] vertices = new Vector3[0];
         public Vector3[] normals = new Vector3[0];
-        public int[] triangles = new int[0];
-        public Vector2[] uv = new Vector2[0];
         public Bounds bounds;
         public void RecalculateBounds()
         {
@@ -83,50 +67,35 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
-
-    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
     public class Material : Object
     {
         public Color color = Color.white;
         public Texture mainTexture;
-        public Shader shader;
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
-        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; shader = source.shader; }
     }
     public class Renderer : Component
     {
-        public bool enabled { get; set; } = true;
         public Material[] materials = { new Material() };
-        public Material material { get { return materials[0]; } set { materials[0] = value; } }
-        public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
-        public bool castShadows = true;
+        public Material material { get { return materials[0]; } }
+        public Material sharedMaterial { get { return materials[0]; } }
     }
     public class MeshRenderer : Renderer { }
 
     public class Texture : Object
     {
-        public int width, height;
         public int frame { get; set; }
     }
     public class Texture2D : Texture
     {
         readonly Dictionary<(int, int), Color> pixels = new Dictionary<(int, int), Color>();
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
         public void SetPixel(int x, int y, Color color) { pixels[(x, y)] = color; }
-        public Color GetPixel(int x, int y) { return pixels.TryGetValue((x, y), out Color c) ? c : Color.white; }
         public void Apply() { }
     }
 
     public class Font : Object { public Material material = new Material(); }
-    public class GUIStyleState { public Color textColor = Color.black; public Texture2D background; }
     public class GUIStyle
     {
-        public GUIStyleState normal = new GUIStyleState();
-        public Font font;
-        public int fontSize;
     }
 
     public class GUIElement : Behaviour { }
@@ -134,46 +103,31 @@ namespace UnityEngine
     {
         public string text = "";
         public Font font = new Font();
-        public Material material { get { return font.material; } set { font.material = value; } }
-        public int fontSize;
-        public Vector2 pixelOffset;
+        public Material material { get { return font.material; } }
     }
     public class GUITexture : GUIElement
     {
         public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-        public Rect pixelInset;
     }
 
     public class Camera : Behaviour
     {
         public float depth;
-        public float fieldOfView = 60f;
-        public Color backgroundColor;
-        public static Camera main { get { return GameObject.FindWithTag("MainCamera")?.camera; } }
     }
     public class AudioListener : Behaviour
     {
         public static float volume = 1f;
-        public static bool pause;
     }
-    public class AudioClip : Object { public float length; }
+    public class AudioClip : Object { }
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
-        public bool loop;
-        public bool playOnAwake = true;
         public bool ignoreListenerVolume;
         public bool isPlaying { get; private set; }
-        public static readonly List<AudioClip> playedAtPoint = new List<AudioClip>();
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { playedAtPoint.Add(clip); }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
-    public class Light : Behaviour { public float intensity = 1f; public Color color = Color.white; }
 }

@@ -124,11 +124,6 @@ namespace UnityEngine
                 if (!b.destroyed) any |= Call(b, name, value);
             return any;
         }
-        internal static IEnumerator Later(MonoBehaviour b, string name, float time)
-        {
-            yield return new WaitForSeconds(time);
-            Call(b, name, null);
-        }
         internal static object Convert(object value, Type type)
         {
             if (value == null || type.IsInstanceOfType(value)) return value;
@@ -180,7 +175,7 @@ namespace UnityEngine
         }
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)
         {
-            var go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            var go = new GameObject(source.name) { tag = source.tag };
             map[source] = go;
             map[source.transform] = go.transform;
             go.transform.SetParentLocal(parent);

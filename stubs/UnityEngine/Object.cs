@@ -10,7 +10,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum Space { World = 0, Self = 1 }
 
     public class Object
     {
@@ -30,15 +29,12 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, Time.time + t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
+        public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.QueueDestroy(obj, Time.time); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
-        public static Object Instantiate(Object original) { return Engine.Copy(original, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Copy(original, position, rotation); }
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static Object[] FindObjectsOfType(Type type)
@@ -59,10 +55,7 @@ namespace UnityEngine
         internal bool keep;
         bool activeSelf = true;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
-
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
@@ -72,12 +65,14 @@ namespace UnityEngine
             foreach (Type t in types) AddComponent(t);
         }
 
-        public bool active { get { return activeSelf; } set { SetActive(value); } }
-        public void SetActive(bool value)
+        public bool active
         {
-            bool was = activeInHierarchy;
-            activeSelf = value;
-            if (!was && activeInHierarchy) Engine.Awaken(this);
+            set
+            {
+                bool was = activeInHierarchy;
+                activeSelf = value;
+                if (!was && activeInHierarchy) Engine.Awaken(this);
+            }
         }
         public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
         public GameObject gameObject { get { return this; } }
@@ -96,13 +91,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
         public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
-        public Component GetComponentInChildren(Type type)
-        {
-            Component c = GetComponent(type);
-            if (c != null) return c;
-            foreach (Transform child in transform) { c = child.gameObject.GetComponentInChildren(type); if (c != null) return c; }
-            return null;
-        }
 
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Collider collider { get { return GetComponent<Collider>(); } }
@@ -145,8 +133,6 @@ namespace UnityEngine
             return null;
         }
         public static GameObject FindWithTag(string tag) { return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
     }
 
     public class Component : Object
@@ -155,10 +141,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public Collider collider { get { return owner.collider; } }
-        public Camera camera { get { return owner.camera; } }
         public Renderer renderer { get { return owner.renderer; } }
         public AudioSource audio { get { return owner.audio; } }
         public GUIText guiText { get { return owner.guiText; } }
@@ -167,14 +151,8 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
         public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-        public Component[] GetComponents(Type type) { return owner.GetComponents(type); }
-        public Component GetComponentInChildren(Type type) { return owner.GetComponentInChildren(type); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { owner.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { owner.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object value) { owner.BroadcastMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -188,8 +166,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {
@@ -248,9 +224,6 @@ namespace UnityEngine
             object[] args = m.GetParameters().Length == 0 ? new object[0] : new[] { Engine.Convert(value, m.GetParameters()[0].ParameterType) };
             return StartCoroutine((IEnumerator)m.Invoke(this, args));
         }
-        public void StopAllCoroutines() { foreach (Coroutine c in Engine.coroutines) if (c.owner == this) c.done = true; }
-        public void Invoke(string methodName, float time) { StartCoroutine(Engine.Later(this, methodName, time)); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -275,8 +248,6 @@ namespace UnityEngine
         }
         internal void SetParentLocal(Transform p) { parentTransform?.children.Remove(this); parentTransform = p; p?.children.Add(this); }
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 lossyScale
@@ -301,7 +272,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -315,25 +285,13 @@ namespace UnityEngine
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulers);
-            if (relativeTo == Space.Self) localRotation = localRotation * q;
-            else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Translate(Vector3 t) { position = position + rotation * t; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
-        public void LookAt(Vector3 target, Vector3 worldUp)
+        public void LookAt(Vector3 target)
         {
             Vector3 d = target - position;
-            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, worldUp);
+            if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
-        public void LookAt(Transform target) { LookAt(target.position); }
         public Transform Find(string name)
         {
             Transform t = this;
@@ -344,6 +302,5 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string name) { return Find(name); }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public static string loadedLevelName = "";
         public static bool quitRequested;
         public static readonly List<string> openedURLs = new List<string>();
-        public static bool isEditor { get { return false; } }
         public static void LoadLevel(string name) { Engine.LoadLevel(name); }
         public static void Quit() { quitRequested = true; Debug.Log("[application] Quit"); }
         public static void OpenURL(string url) { openedURLs.Add(url); Debug.Log("[application] OpenURL " + url); }
@@ -23,13 +22,10 @@ namespace UnityEngine
         public static float time;
         public static float deltaTime;
         public static float timeScale = 1f;
-        public static float realtimeSinceStartup;
-        public static int frameCount { get { return Engine.frameCount; } }
         internal static void Advance(float step)
         {
             deltaTime = step * timeScale;
             time += deltaTime;
-            realtimeSinceStartup += step;
         }
     }
 
@@ -38,7 +34,6 @@ namespace UnityEngine
     {
         static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        public static Vector3 mousePosition;
 
         public static void Press(string name) { if (held.Add(name)) down.Add(name); }
         public static void Release(string name) { if (held.Remove(name)) up.Add(name); }
@@ -51,7 +46,6 @@ namespace UnityEngine
         public static bool GetButtonUp(string name) { return up.Contains(name); }
         public static bool GetKey(string name) { return held.Contains(name); }
         public static bool GetKeyDown(string name) { return down.Contains(name); }
-        public static bool GetKeyUp(string name) { return up.Contains(name); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
     }
 
@@ -61,37 +55,26 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return store.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { store[key] = value; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return store.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { store[key] = value; }
-        public static float GetFloat(string key, float defaultValue) { return store.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { store[key] = value; }
-        public static bool HasKey(string key) { return store.ContainsKey(key); }
-        public static void DeleteKey(string key) { store.Remove(key); }
         public static void DeleteAll() { store.Clear(); }
-        public static void Save() { }
     }
 
     public static class Screen
     {
         public static int width = 1024;
-        public static int height = 768;
         public static bool showCursor = true;
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
-        public static void LogError(object message) { Console.WriteLine(message); }
         public static void LogException(Exception e) { Console.WriteLine(e); }
     }
 
     public static class RenderSettings
     {
         public static bool fog;
-        public static Color fogColor = Color.gray;
-        public static float fogDensity = 0.01f;
     }
 
     public struct RaycastHit
@@ -101,21 +84,16 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.rigidbody; } }
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>();
 
         static IEnumerable<Collider> Colliders()
         {
             return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents(typeof(Collider)).Cast<Collider>()).Where(c => c.enabled);
         }
-        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit hit; return Raycast(origin, direction, out hit, float.PositiveInfinity); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit hit; return Raycast(origin, direction, out hit, distance); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, float.PositiveInfinity); }
         // The nearest collider box along the ray (slab test), with the face's normal.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
         {
@@ -151,6 +129,5 @@ namespace UnityEngine
             return Colliders().Where(c => (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
         }
         public static void IgnoreCollision(Collider a, Collider b) { ignored.Add((a, b)); ignored.Add((b, a)); }
-        public static bool Ignored(Collider a, Collider b) { return ignored.Contains((a, b)); }
     }
 }

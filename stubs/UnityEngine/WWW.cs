@@ -12,14 +12,12 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
     }
 
     public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
-        public string url { get; private set; }
         public string error { get; private set; }
         public string text { get; private set; } = "";
         public string data { get { return text; } }
@@ -29,7 +27,6 @@ namespace UnityEngine
         public WWW(string url) : this(url, null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Fetch(Target(url), form);
         }
 
