@@ -61,6 +61,15 @@ public class ScoreTests
         Engine.Step(0.02f);
     }
 
+    // The high-score screen as the game loads it.
+    static void HighScoresLevel(out GUIText list, out GUIText stats)
+    {
+        Application.LoadLevel("HighScores");
+        Engine.Step(0.02f);
+        list = GameObject.Find("HighScores").guiText;
+        stats = GameObject.Find("PlayerStats").guiText;
+    }
+
     static GUIText Text(string name, params Type[] scripts)
     {
         GUIText text = null;
@@ -174,8 +183,8 @@ public class ScoreTests
         }
         Assert.Equal("Ann Lee 4321 - rank 1 of 2", posted.text);
 
-        GUIText list = Text("HighScores"), stats = Text("PlayerStats");
-        Text("Title", typeof(DisplayHighScores), typeof(DisplayPlayerStats));
+        GUIText list, stats;
+        HighScoresLevel(out list, out stats);
         GUIText best = Text("Best", typeof(gettingScores));
         Until(() => list.text != "" && stats.text != "" && best.text != "");
         Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", list.text);
@@ -197,10 +206,10 @@ public class ScoreTests
         Console.SetOut(log);
         try
         {
+            GUIText list, stats;
+            HighScoresLevel(out list, out stats);
             GUIText posted = Text("Posted", typeof(SendHS));
             posted.GetComponent<SendHS>().StartCoroutine("PostHS");
-            GUIText list = Text("HighScores"), stats = Text("PlayerStats");
-            Text("Title", typeof(DisplayHighScores), typeof(DisplayPlayerStats));
             GUIText best = Text("Best", typeof(gettingScores));
             Until(() => list.text != "" && stats.text != "");
             Engine.Run(1.5f);

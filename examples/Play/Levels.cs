@@ -256,8 +256,12 @@ public static class Levels
 
     static void HighScores()
     {
-        Make("HighScores").AddComponent<GUIText>().gameObject.AddComponent<DisplayHighScores>();
-        Make("PlayerStats").AddComponent<GUIText>().gameObject.AddComponent<DisplayPlayerStats>();
+        Make("HighScores").AddComponent<GUIText>();
+        Make("PlayerStats").AddComponent<GUIText>();
+        GameObject title = Make("Title"); // blinks its own text while the lists load
+        title.AddComponent<GUIText>();
+        title.AddComponent<DisplayHighScores>();
+        title.AddComponent<DisplayPlayerStats>();
         GameObject back = Make("BackButton");
         Tex(back);
         back.AddComponent<BackButtonHS>();
