@@ -211,8 +211,7 @@ public class ScoreTests
             GUIText posted = Text("Posted", typeof(SendHS));
             posted.GetComponent<SendHS>().StartCoroutine("PostHS");
             GUIText best = Text("Best", typeof(gettingScores));
-            Until(() => list.text != "" && stats.text != "");
-            Engine.Run(1.5f);
+            Until(() => list.text != "" && stats.text != "" && log.ToString().Split("Failed").Length - 1 == 2);
             Assert.Equal("Unable to connect to the server", list.text);
             Assert.Equal("Unable to connect to the server", stats.text);
             Assert.Equal("", best.text);
