@@ -60,15 +60,13 @@ static class Round
 
 public class CombatTests
 {
-    // Records the messages that no game class on these objects receives.
-    class Probe : MonoBehaviour { public object got; void ChangeTexture(Texture t) { got = t; } void SelfDestruct() { got = "SelfDestruct"; } }
-
     [Fact]
     public void Fire_LaunchesTheShotFromTheBarrelAtMuzzleVelocityAndMarksItInFlight()
     {
         Round.Start(1);
         Transform muzzle = GameObject.Find("Player/barrel/shootFrom").transform;
-        GameObject shot = Round.Fire();
+        Input.Press("Fire"); Engine.Step(Round.F); Input.Release("Fire"); Engine.Run(0.3f);
+        GameObject shot = Round.Fire(); // pressed again before the first shell has left: one shot
         Assert.Equal(muzzle.position, shot.transform.position);
         Assert.True((shot.rigidbody.velocity - muzzle.forward * 40f).magnitude < 0.001f);
         Assert.True(GameManager.playerProjectileInFlight);
@@ -88,7 +86,7 @@ public class CombatTests
         var fire = GameObject.Find("shootFrom").GetComponent<FireProjectile>();
         fire.shotDelayTime = 0.5f;
         Input.Press("SetMegaBlast");
-        Engine.Step(Round.F);
+        Engine.Run(0.1f); // held for a few frames: one arming
         Input.Release("SetMegaBlast");
         Engine.Run(0.3f);
         Assert.True(fire.nukeSound.isPlaying);
@@ -103,17 +101,19 @@ public class CombatTests
         Input.Press("NudgeLeft"); Engine.Step(Round.F); Input.Release("NudgeLeft"); Engine.Step(Round.F);
         Assert.True((shot.velocity - (before - fire.transform.right)).magnitude < 0.001f);
         GameManager.sel_turret = 1;
-        Probe probe = shot.gameObject.AddComponent<Probe>();
         Input.Press("ProjectileDestruct"); Engine.Step(Round.F); Input.Release("ProjectileDestruct");
-        Assert.Equal("SelfDestruct", probe.got);
-        Round.Hit(shot.gameObject, Levels.Terrain.collider);
+        Assert.Null(GameObject.Find("projectile(Clone)"));
+        Assert.False(GameManager.playerProjectileInFlight);
 
-        GameManager.shieldAvailable = true;
+        GUITexture icon = GameObject.Find("BonusDisplay/Shields").guiTexture;
+        Round.Shoot(Round.Target("shieldBunker(Clone)", new Vector3(0, 50, 0)));
+        Assert.True(GameManager.shieldAvailable && icon.texture.frame == 1);
         Input.Press("EnableShields"); Engine.Step(Round.F); Input.Release("EnableShields"); Engine.Step(Round.F);
         Assert.True(GameManager.shieldState);
+        Assert.False(GameManager.shieldAvailable || icon.texture.frame == 1);
         Assert.NotNull(GameObject.Find("shield(Clone)"));
         Round.Fire();
-        Assert.Equal(1, GameManager.shotsFired);
+        Assert.Equal(2, GameManager.shotsFired);
         Engine.Run(GameManager.shieldTime + 0.1f);
         Assert.False(GameManager.shieldState);
         Assert.Null(GameObject.Find("shield(Clone)"));
@@ -208,6 +208,8 @@ public class CombatTests
         Assert.Equal(66, Round.Cpu(1).howMuchArmour);
         Assert.Equal(1, GameManager.directHits);
         Engine.Step(Round.F);
+        Assert.Equal("normal30", Round.Cpu(1).renderer.material.mainTexture.name); // its own skin only
+        Assert.Null(Round.Cpu(2).renderer.material.mainTexture);
         Round.Shoot(GameObject.Find("cpuTurret1/turret").collider);
         Round.Shoot(GameObject.Find("cpuTurret1/turret/barrel").collider);
         Assert.Null(GameObject.Find("cpuTurret1"));
@@ -261,6 +263,8 @@ public class CombatTests
         Assert.Equal(83 / 5 + 1, GameObject.Find("GUI/playerHealth").GetComponent<HealthTextureSet>().texture.frame);
         Engine.Step(Round.F);
         Assert.NotEqual(camY, cam.localPosition.y);
+        Round.Hit(Round.CpuShot(), Round.Target("rock", player.transform.position + new Vector3(1.5f, 0, 0)));
+        Assert.Equal(73, player.howMuchArmour); // a blast hit beside it
 
         player.howMuchArmour = 10;
         Round.Hit(Round.CpuShot(), player.collider);
@@ -278,10 +282,7 @@ public class CombatTests
     public void ArmourThresholds_OfTheBarrelSmudgeAndTheDamageTexture()
     {
         TurretGameLogic player = Round.Start(1);
-        player.NormalTex = new Texture2D(1, 1) { name = "100" };
-        player.NormalTex30 = new Texture2D(1, 1) { name = "30" };
-        player.NormalTex70 = new Texture2D(1, 1) { name = "70" };
-        Probe skin = player.gameObject.AddComponent<Probe>();
+        Material skin = player.renderer.material;
         GUITexture smudge = GameObject.Find("GUI/barrelSmudgeGUI").guiTexture;
         int[] armour = { 94, 85, 84, 75, 74, 65, 64, 55, 54, 45, 44, 35, 34, 25, 24, 15, 14, 10, 9 };
         for (int i = 0; i < armour.Length; i++)
@@ -291,13 +292,13 @@ public class CombatTests
             Assert.Equal("cameraSmudge" + (i / 2 + 1), smudge.texture.name);
         }
         player.howMuchArmour = 70; Engine.Step(Round.F);
-        Assert.Equal("30", ((Texture)skin.got).name);
+        Assert.Equal("normal30", skin.mainTexture.name);
         player.howMuchArmour = 30; Engine.Step(Round.F);
-        Assert.Equal("70", ((Texture)skin.got).name);
+        Assert.Equal("normal70", skin.mainTexture.name);
         player.howMuchArmour = 71; Engine.Step(Round.F);
-        Assert.Equal("70", ((Texture)skin.got).name);
+        Assert.Equal("normal70", skin.mainTexture.name);
         player.howMuchArmour = 72; Engine.Step(Round.F);
-        Assert.Equal("100", ((Texture)skin.got).name);
+        Assert.Equal("normal", skin.mainTexture.name);
     }
 
     [Fact]

@@ -34,8 +34,14 @@ public class RoundEndTests
     [Fact]
     public void PlayerDeadWithTurretsLeft_GameOverAtTripleSpeed_EscapeGoesToGameScore()
     {
-        KillThePlayer(Round.Start(2));
+        TurretGameLogic player = Round.Start(2);
+        GameObject shot = Round.Fire();
+        player.howMuchArmour = 5;
+        Round.Hit(Round.CpuShot(), player.collider);
         Assert.True(GameManager.playerDead);
+        Engine.Step(Round.F);
+        Assert.False(GameManager.gameOver); // not while its last shot is in flight
+        Round.Hit(shot, Levels.Terrain.collider);
         Engine.Step(Round.F);
         Assert.True(GameObject.Find("GUI/GameOver").guiElement.enabled);
         Assert.True(GameManager.gameOver);

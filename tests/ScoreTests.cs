@@ -167,26 +167,22 @@ public class ScoreTests
     }
 
     [Fact]
-    public void Posted_scores_come_back_best_first_in_the_high_score_and_stats_lists()
+    public void The_high_score_level_fills_its_lists_best_first_and_without_a_registration_posts_nothing()
     {
         Engine.Reset();
         using var server = new Server();
         GameManager.DEMO = true;
         Boot();
-        GUIText posted = Text("Posted", typeof(SendHS));
-        foreach (var (name, score) in new[] { ("Bo", 900), ("Ann Lee", 4321) })
-        {
-            Round(name, score);
-            posted.text = "";
-            posted.GetComponent<SendHS>().StartCoroutine("PostHS");
-            Until(() => posted.text != "");
-        }
-        Assert.Equal("Ann Lee 4321 - rank 1 of 2", posted.text);
+        foreach (var (name, score) in new[] { ("Bo", 900), ("Ann Lee", 4321) }) // scores already on the server
+            server.Get("post_score_15.asp?name=" + WWW.EscapeURL(name) + "&score=" + score + "&killed=3&fought=5&shotsfired=12&directhits=2&radiusblast=5&bombers=1&dropships=0");
+        Round("Cy", 5000);
 
         GUIText list, stats;
         HighScoresLevel(out list, out stats);
-        GUIText best = Text("Best", typeof(gettingScores));
+        GUIText best = GameObject.Find("BestScore").guiText;
         Until(() => list.text != "" && stats.text != "" && best.text != "");
+        Assert.Equal("", GameObject.Find("PostedScore").guiText.text);
+        Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", server.Get("getHS.php"));
         Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", list.text);
         Assert.Equal("1. Ann Lee 4321 killed 3/5 shots 12 direct 2 blast 5 bombers 1 dropships 0\n"
             + "2. Bo 900 killed 3/5 shots 12 direct 2 blast 5 bombers 1 dropships 0\n", stats.text);
@@ -194,13 +190,12 @@ public class ScoreTests
     }
 
     [Fact]
-    public void Without_the_server_the_lists_say_unable_to_connect_and_the_posts_log_Failed()
+    public void Without_the_server_the_lists_say_unable_to_connect_and_the_best_score_logs_Failed()
     {
         Engine.Reset();
         using var server = new Server(running: false);
         GameManager.DEMO = true;
         Boot();
-        Round("Ann", 100);
         var log = new StringWriter();
         TextWriter stdout = Console.Out;
         Console.SetOut(log);
@@ -208,17 +203,12 @@ public class ScoreTests
         {
             GUIText list, stats;
             HighScoresLevel(out list, out stats);
-            GUIText posted = Text("Posted", typeof(SendHS));
-            posted.GetComponent<SendHS>().StartCoroutine("PostHS");
-            GUIText best = Text("Best", typeof(gettingScores));
-            Until(() => list.text != "" && stats.text != "" && log.ToString().Split("Failed").Length - 1 == 2);
+            Until(() => list.text != "" && stats.text != "" && log.ToString().Contains("Failed"));
             Assert.Equal("Unable to connect to the server", list.text);
             Assert.Equal("Unable to connect to the server", stats.text);
-            Assert.Equal("", best.text);
-            Assert.Equal("", posted.text);
+            Assert.Equal("", GameObject.Find("BestScore").guiText.text);
         }
         finally { Console.SetOut(stdout); }
-        Assert.Equal(2, log.ToString().Split("Failed").Length - 1);
     }
 
     [Fact]

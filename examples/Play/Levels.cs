@@ -155,6 +155,9 @@ public static class Levels
         root.AddComponent<TurretRotate>();
         var logic = root.AddComponent<TurretGameLogic>();
         logic.playerShield = Shield.transform;
+        root.AddComponent<MeshRenderer>(); // its skin, by the armour left (ChangeTexture)
+        logic.NormalTex = Skin("normal"); logic.NormalTex30 = Skin("normal30"); logic.NormalTex70 = Skin("normal70");
+        logic.SnowTex = Skin("snow"); logic.SnowTex30 = Skin("snow30"); logic.SnowTex70 = Skin("snow70");
         GameObject barrel = Make("barrel", root, new Vector3(0, 2.5f, 0));
         barrel.tag = "player_barrel";
         barrel.AddComponent<MeshRenderer>();
@@ -182,6 +185,9 @@ public static class Levels
         Box(root, new Vector3(4, 2, 4), new Vector3(0, 1, 0));
         var logic = root.AddComponent<CPUTowerGameLogic>();
         logic.smokerPrefab = Smoke.transform;
+        root.AddComponent<MeshRenderer>();
+        logic.NormalTex = Skin("normal"); logic.NormalTex30 = Skin("normal30"); logic.NormalTex70 = Skin("normal70");
+        logic.SnowTex = Skin("snow"); logic.SnowTex30 = Skin("snow30"); logic.SnowTex70 = Skin("snow70");
         GameObject head = Make("turret", root, new Vector3(0, 2.5f, 0));
         Box(head, new Vector3(3, 1, 3), Vector3.zero);
         GameObject barrel = Make("barrel", head, new Vector3(0, 0, 2));
@@ -258,6 +264,12 @@ public static class Levels
     {
         Make("HighScores").AddComponent<GUIText>();
         Make("PlayerStats").AddComponent<GUIText>();
+        GameObject best = Make("BestScore");
+        best.AddComponent<GUIText>();
+        best.AddComponent<gettingScores>();
+        GameObject posted = Make("PostedScore"); // the server's answer to the round's post
+        posted.AddComponent<GUIText>();
+        posted.AddComponent<SendHS>();
         GameObject title = Make("Title"); // blinks its own text while the lists load
         title.AddComponent<GUIText>();
         title.AddComponent<DisplayHighScores>();
@@ -268,7 +280,7 @@ public static class Levels
     }
 
     // Helpers: an object (under a parent, at a local position), an inactive prefab, a box collider,
-    // a GUITexture with a blank texture.
+    // a blank skin, a GUITexture with a blank texture.
     public static GameObject Make(string name, GameObject parent = null, Vector3 local = default(Vector3))
     {
         var go = new GameObject(name);
@@ -287,6 +299,7 @@ public static class Levels
         box.size = size;
         box.center = center;
     }
+    static Texture2D Skin(string name) { return new Texture2D(1, 1) { name = name }; }
     static Texture2D Tex(GameObject go)
     {
         var tex = new Texture2D(1, 1) { name = go.name };

@@ -30,6 +30,15 @@ public partial class SendHS : MonoBehaviour
 		}
 	}
 
+	// posting a score needs a valid registration, as GameManager.PostScore does
+	void Start()
+	{
+		if (DHS.getMac(PlayerPrefs.GetString("hsCache"), CheckHS.highscore, PlayerPrefs.GetString("hsEmail")) == 1)
+		{
+			StartCoroutine(PostHS());
+		}
+	}
+
 	// the round's fields, as GameManager.PostScore sends them to the score server
 	public Hashtable sendHS()
 	{

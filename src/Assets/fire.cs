@@ -11,6 +11,7 @@ public partial class FireProjectile : MonoBehaviour
 
 	public IEnumerator ArmMegaBlast()
 	{
+		SetFireState(0);
 		for (float CO = shotDelayTime; CO > 0; CO -= Time.deltaTime)
 		{
 			gameObject.SendMessage(("ChangeShotDelay"), CO, SendMessageOptions.DontRequireReceiver);
@@ -29,12 +30,12 @@ public partial class FireProjectile : MonoBehaviour
 
 	public IEnumerator Fire()
 	{
+		SetFireState(0);
 		yield return StartCoroutine(PlayNukeDeployed(0.75f));
 		Rigidbody fireInstance = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
 		fireInstance.velocity = transform.TransformDirection(new Vector3(0, 0, muzzleVelocity));
 		fireInstance.SendMessage("StoreParentName", transform.root.name);
 		instantiatedProjectile = fireInstance;
-		SetFireState(0);
 		GameManager.shotsFired++;
 		GameManager.haveHit = 0;
 	}

@@ -76,7 +76,16 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material[] materials = { new Material() };
-        public Material material { get { return materials[0]; } }
+        readonly List<Material> own = new List<Material>(); // readonly: Instantiate's copy starts without one
+        // As in Unity, the first read of `material` gives this renderer its own copy of the shared one.
+        public Material material
+        {
+            get
+            {
+                if (own.Count == 0) { own.Add(new Material { color = materials[0].color, mainTexture = materials[0].mainTexture }); materials = new[] { own[0] }.Concat(materials.Skip(1)).ToArray(); }
+                return own[0];
+            }
+        }
         public Material sharedMaterial { get { return materials[0]; } }
     }
     public class MeshRenderer : Renderer { }

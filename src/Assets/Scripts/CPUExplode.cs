@@ -57,7 +57,21 @@ public class CPUExplode : MonoBehaviour {
 			// send message to the tank body with collision info that contains damage info
 			obj.SendMessage ("ExplosionPoint", collision);		
 		}
+		else if (object.Equals(parentsName, "Player")) {
+			// the player's shot landed after the player was destroyed
+			GameManager.playerProjectileInFlight = false;
+		}
 		
+		Destroy(gameObject);
+	}
+
+	// the player blew its shell up mid-flight: explode where it is and free the barrel
+	public void SelfDestruct() {
+		Instantiate(explosionLandSeaPrefab, transform.position, transform.rotation);
+		obj = GameObject.Find((string)parentsName);
+		if (obj != null){
+			obj.BroadcastMessage("SetFireState", 1);
+		}
 		Destroy(gameObject);
 	}
 

@@ -188,6 +188,19 @@ public class CPUTowerGameLogic : MonoBehaviour {
 		if (collision.collider.name == "Player") {
 			collision.collider.SendMessage("ApplyDamageToPlayer", new object[] {0, 34});
 		}
+		else {
+			// a blast hit when it lands within the player's blast radius
+			foreach (Collider near in Physics.OverlapSphere(collision.contacts[0].point, 2.0f)) {
+				if (near.name == "Player") {
+					near.SendMessage("ApplyDamageToPlayer", new object[] {1, 10});
+				}
+			}
+		}
+	}
+
+	// the skin for the armour left
+	public void ChangeTexture(Texture skin) {
+		renderer.material.mainTexture = skin;
 	}
 
 	public int ReturnDamageAmount (){

@@ -414,6 +414,8 @@ public class TurretGameLogic : MonoBehaviour
 				GameManager.gameScore = checked(GameManager.gameScore + 800);
 				break;
 			}
+			GameManager.shieldAvailable = true;
+			GameManager.instance.SetBonusIcon("shield", "on");
 			GameManager.instance.DisplayScore();
 			GameManager.playWhichTurretSound = "shieldAquired";
 		}
@@ -436,6 +438,8 @@ public class TurretGameLogic : MonoBehaviour
 	{
 		shieldclone = UnityEngine.Object.Instantiate(playerShield, base.transform.position, base.transform.rotation);
 		GameManager.shieldState = true;
+		GameManager.shieldAvailable = false;
+		GameManager.instance.SetBonusIcon("shield", "off");
 		GameManager.playWhichTurretSound = "shieldEnabled";
 		yield return new WaitForSeconds(GameManager.shieldTime);
 		UnityEngine.Object.Destroy((UnityEngine.Object)shieldclone);
@@ -614,6 +618,11 @@ public class TurretGameLogic : MonoBehaviour
 				break;
 			}
 		}
+	}
+
+	public void ChangeTexture(Texture skin)
+	{
+		base.renderer.material.mainTexture = skin;
 	}
 
 	public void ShakeCamera()
