@@ -82,7 +82,12 @@ namespace UnityEngine
         {
             get
             {
-                if (own.Count == 0) { own.Add(new Material { color = materials[0].color, mainTexture = materials[0].mainTexture }); materials = new[] { own[0] }.Concat(materials.Skip(1)).ToArray(); }
+                if (own.Count == 0)
+                {
+                    own.Add(new Material { color = materials[0].color, mainTexture = materials[0].mainTexture });
+                    materials = (Material[])materials.Clone();
+                    materials[0] = own[0];
+                }
                 return own[0];
             }
         }
