@@ -48,6 +48,8 @@ public class BomberTests
         Assert.True(door1.transform.localEulerAngles.z > 5f && door2.transform.localEulerAngles.z > 5f);
         Engine.Run(1f);
         Assert.Equal(bomber.transform.position, GameObject.Find("Bomb(Clone)").transform.position);
+        Engine.Run(20f);
+        Assert.InRange(door1.transform.localEulerAngles.z, 100f, 100.5f); // the doors stop once open
     }
 
     [Fact]
@@ -133,11 +135,14 @@ public class BomberTests
         GameObject display = null, scorer = null;
         Engine.Build(() => { display = Go("Display01", typeof(GUIText)); scorer = Go("Scorer", typeof(tournamentScorer)); });
         Engine.Step(0.02f);
-        Assert.Equal("232", display.guiText.text);
+        Assert.Equal("160", display.guiText.text);
         scorer.SendMessage("OnXBVerified", 100);
-        Assert.Equal("290", display.guiText.text);
+        Engine.Step(0.02f);
+        Assert.Equal("200", display.guiText.text);
+        RetainTournamentScore.mission = 3;
         scorer.SendMessage("OnXBNotVerified", 50);
-        Assert.Equal("116", display.guiText.text);
+        Engine.Step(0.02f);
+        Assert.Equal("72", display.guiText.text);
     }
 
     [Fact]

@@ -265,6 +265,11 @@ public class CombatTests
         Assert.NotEqual(camY, cam.localPosition.y);
         Round.Hit(Round.CpuShot(), Round.Target("rock", player.transform.position + new Vector3(1.5f, 0, 0)));
         Assert.Equal(73, player.howMuchArmour); // a blast hit beside it
+        Engine.Step(Round.F);
+        player.SendMessage("ApplyDamageToPlayer", new UnityScript.Lang.Array(0, 34)); // a second hit while the camera shakes
+        Engine.Run(1f);
+        Assert.Equal(camY, cam.localPosition.y);
+        Assert.Equal(0f, cam.localEulerAngles.z, 3);
 
         player.howMuchArmour = 10;
         Round.Hit(Round.CpuShot(), player.collider);
@@ -320,5 +325,12 @@ public class CombatTests
         Assert.Equal(2, GameManager.cpuTurrets);
         Assert.Equal(1, GameManager.enemiesFought);
         Assert.Equal(1f, placed.GetComponent<CPUTurretAI>().shotDelay);
+
+        GameManager.nukeEnabled = true;
+        Round.Cpu(2).transform.position = new Vector3(Levels.ArenaSize / 2 + 1, 0, 0); // just off the terrain's edge
+        Round.Shoot(Round.Cpu(2).collider);
+        Assert.True(System.Threading.Tasks.Task.Run(() => Engine.Run(2.1f)).Wait(10000));
+        placed = GameObject.Find("cpuTurret4");
+        Assert.True(placed.transform.position.y == 0 && placed.transform.position.x <= Levels.ArenaSize / 2);
     }
 }

@@ -15,7 +15,6 @@ public class RoundTests
         GameManager.gameOver = false;
         GameManager.playerProjectileInFlight = GameManager.grabbedBonusIconsGOs = false;
         GameManager.storeHRotationState = GameManager.storePRotationState = false;
-        BarrelPitch.publishPitch = 0;
         PlayerPrefs.SetInt("Number Of Opponents", enemies);
         Application.LoadLevel(Levels.Boot);
         Engine.Step(F);
@@ -274,5 +273,17 @@ public class RoundTests
         Assert.True(Quaternion.Angle(pitch, barrel.localRotation) < 0.1f);
         Assert.InRange(FireProjectile.muzzleVelocity, 40f, 40.2f);
         Assert.Equal(0, Frame("BonusDisplay/StoreRotation"));
+        Assert.Equal(20f, BarrelPitch.publishPitch, 1);
+
+        Hold("StoreRotation", 1); // only the velocity changes before the return
+        Hold("VelocityUp", 50);
+        Hold("StoreRotation", 1);
+        for (int i = 0; i < 150; i++) Engine.Step(F);
+        Assert.InRange(FireProjectile.muzzleVelocity, 40f, 40.2f);
+        Assert.Equal(40, Frame("GUI/velocity"));
+
+        ToArena(1); // the next round's barrel starts level
+        Engine.Step(F);
+        Assert.Equal(0f, BarrelPitch.publishPitch);
     }
 }

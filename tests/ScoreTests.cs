@@ -179,18 +179,18 @@ public class ScoreTests
 
         GUIText list, stats;
         HighScoresLevel(out list, out stats);
-        GUIText best = GameObject.Find("BestScore").guiText;
-        Until(() => list.text != "" && stats.text != "" && best.text != "");
+        GUIText top = GameObject.Find("TopScores").guiText;
+        Until(() => list.text != "" && stats.text != "" && top.text != "");
         Assert.Equal("", GameObject.Find("PostedScore").guiText.text);
         Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", server.Get("getHS.php"));
         Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", list.text);
         Assert.Equal("1. Ann Lee 4321 killed 3/5 shots 12 direct 2 blast 5 bombers 1 dropships 0\n"
             + "2. Bo 900 killed 3/5 shots 12 direct 2 blast 5 bombers 1 dropships 0\n", stats.text);
-        Assert.Equal("1. Ann Lee 4321", best.text);
+        Assert.Equal("1. Ann Lee 4321\n2. Bo 900\n", top.text);
     }
 
     [Fact]
-    public void Without_the_server_the_lists_say_unable_to_connect_and_the_best_score_logs_Failed()
+    public void Without_the_server_the_lists_say_unable_to_connect_and_the_top_scores_log_Failed()
     {
         Engine.Reset();
         using var server = new Server(running: false);
@@ -206,7 +206,7 @@ public class ScoreTests
             Until(() => list.text != "" && stats.text != "" && log.ToString().Contains("Failed"));
             Assert.Equal("Unable to connect to the server", list.text);
             Assert.Equal("Unable to connect to the server", stats.text);
-            Assert.Equal("", GameObject.Find("BestScore").guiText.text);
+            Assert.Equal("", GameObject.Find("TopScores").guiText.text);
         }
         finally { Console.SetOut(stdout); }
     }

@@ -257,8 +257,11 @@ public class ScreenTests
         Engine.Step(0.02f);
         Assert.True(!menu && AudioPlayerSetup.iAudioPlayer);
         Engine.Build(() => music = Go("Music", typeof(AudioSource), typeof(FadeOutAudio)));
+        Engine.Run(1.5f);
         FadeOutAudio.DoFadeOut();
         Engine.Step(0.02f);
-        Assert.InRange(music.audio.volume, 0f, 0.49f);
+        Assert.InRange(music.audio.volume, 0.45f, 0.495f);
+        Engine.Run(1f);
+        Assert.Equal(0f, music.audio.volume);
     }
 }

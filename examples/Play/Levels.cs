@@ -264,9 +264,9 @@ public static class Levels
     {
         Make("HighScores").AddComponent<GUIText>();
         Make("PlayerStats").AddComponent<GUIText>();
-        GameObject best = Make("BestScore");
-        best.AddComponent<GUIText>();
-        best.AddComponent<gettingScores>();
+        GameObject top = Make("TopScores");
+        top.AddComponent<GUIText>();
+        top.AddComponent<gettingScores>();
         GameObject posted = Make("PostedScore"); // the server's answer to the round's post
         posted.AddComponent<GUIText>();
         posted.AddComponent<SendHS>();

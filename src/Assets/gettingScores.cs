@@ -60,7 +60,10 @@ public class gettingScores : MonoBehaviour
 			}
 			else
 			{
-				gameObject.guiText.text += tempTable[0];
+				for (int line = 0; line < Mathf.Min(maxEntryCount, tempTable.Count); line++)
+				{
+					gameObject.guiText.text += tempTable[line] + "\n";
+				}
 			}
 		}
 	}

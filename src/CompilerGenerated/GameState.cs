@@ -13,6 +13,8 @@ public class GameState : UnityEngine.MonoBehaviour {
 
     private bool turretsAllGone;
 
+    private bool speedingUp;
+
     public static object howManyTurrets;
 
     public static object windStrength;
@@ -125,7 +127,10 @@ public class GameState : UnityEngine.MonoBehaviour {
             HUDangle.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Heading: ", (object)(UnityEngine.Mathf.Round(playerTurret.transform.eulerAngles.y * 10) / 10)), "\nPitch: "), (object)(UnityEngine.Mathf.Round(BarrelPitch.publishPitch * 10) / 10)), "\nVelocity: "), (object)(UnityEngine.Mathf.Round(FireProjectile.muzzleVelocity * 100) / 100));
         }
         if (global::GameManager.cpuTurrets == 0 && !global::GameManager.playerProjectileInFlight) {
-            StartCoroutine_Auto(self_.Waiting());
+            if (!turretsAllGone) {
+                turretsAllGone = true;
+                StartCoroutine_Auto(self_.Waiting());
+            }
         }
         else {
             if (global::GameManager.playerDead && !global::GameManager.playerProjectileInFlight && global::GameManager.cpuTurrets > 1) {
@@ -134,7 +139,8 @@ public class GameState : UnityEngine.MonoBehaviour {
                 UnityEngine.Time.timeScale = 3f;
             }
             else {
-                if (global::GameManager.playerDead && global::GameManager.cpuTurrets < 2) {
+                if (global::GameManager.playerDead && global::GameManager.cpuTurrets < 2 && !speedingUp) {
+                    speedingUp = true;
                     RuntimeServices.SetProperty(GameOver.guiElement, "enabled", true);
                     StartCoroutine_Auto(self_.SpeedUpWait());
                 }

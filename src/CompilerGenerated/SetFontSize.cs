@@ -149,6 +149,9 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
                                 ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard720;
                             }
                             else {
+                                if (global::GameManager.screenWidth == 800) {
+                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard800;
+                                }
                                 if (global::GameManager.screenWidth == 1024) {
                                     ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1024;
                                 }

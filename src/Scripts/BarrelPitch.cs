@@ -39,6 +39,7 @@ public class BarrelPitch : MonoBehaviour
     public virtual void Start()
     {
         shootFrom = (base.transform).Find("shootFrom");
+        BarrelPitch.publishPitch = 0;
     }
 
     public virtual void Update()
@@ -75,6 +76,7 @@ public class BarrelPitch : MonoBehaviour
             {
                 this.pitchReset = false;
                 this.currentAngle = this.temp_C;
+                BarrelPitch.publishPitch = this.temp_C * -1;
             }
             return;
         }

@@ -74,7 +74,7 @@ public class explodeAI : MonoBehaviour
             float damage = (float)1 - Mathf.Clamp01(distance / this.explosionRadius);
             damage = damage * this.explosionDamage;
             damage = Mathf.Round(damage);
-            if ((colliders[index].gameObject).name.IndexOf("turret") > 1 || (colliders[index].gameObject).name.IndexOf("player") > 1)
+            if ((colliders[index].gameObject).name.IndexOf("turret") > -1 || (colliders[index].gameObject).name.IndexOf("player") > -1)
             {
                 //cpu tank turrets take explosion damage
                 (colliders[index]).gameObject.SendMessage("ApplyDamage", damage);

@@ -43,7 +43,7 @@ public class prepareGameArena : MonoBehaviour
     
     UnityScript.Lang.Array bunkerArray = new UnityScript.Lang.Array() ;
     
-    UnityScript.Lang.Array bunkerPosition = new UnityScript.Lang.Array(11,11,11,11,11,11,11,11,11,11,11,11,11,11,11,11,11);
+    UnityScript.Lang.Array bunkerPosition = new UnityScript.Lang.Array(11,11,11,11,11,11,11,11,11,11,11,11,11,11,11,11,11,11);
     UnityScript.Lang.Array alreadyPlaced = new UnityScript.Lang.Array(11,11,11,11,11,11,11,11,11);
 
     object rn;
@@ -427,14 +427,15 @@ public class prepareGameArena : MonoBehaviour
                     
                     VectorTest = new Vector3(  UnityEngine.Random.Range(-12,4)*squareSize + save + ( UnityEngine.Random.Range(0,7)  * squareSize) ,0, UnityEngine.Random.Range(-12,4) *squareSize +  save + ( UnityEngine.Random.Range(0,7)  * squareSize) ); 
                     
+                    found = true; 
                     for(int a=0; a < 9; a++){ 
-                    if(VectorTest.x != ((Vector3)zoneArray[a]).x && VectorTest.z != ((Vector3)zoneArray[a]).y) {
+                    if(VectorTest.x == ((Vector3)zoneArray[a]).x || VectorTest.z == ((Vector3)zoneArray[a]).y) {
                         
-                        found = true; 
-                        bunkerArray[i] = VectorTest;
+                        found = false; 
                         a = 99; //breaks for
                         }
                     }
+                    bunkerArray[i] = VectorTest;
                     
                 }
             }
@@ -858,7 +859,7 @@ public class prepareGameArena : MonoBehaviour
     public void PlaceBonusBunkers(object bunker  , object num){
         int whichChosen = 0 ;
         Vector3 placePosition = new Vector3( 0,0,0 );
-        int arrVal =  bunkerArray.length - 1;
+        int arrVal =  bunkerArray.length;
         
         RaycastHit hit = new RaycastHit ();
         

@@ -49,7 +49,7 @@ public class TurretRotate : MonoBehaviour
 		if (headingReset)
 		{
 			dif = Quaternion.Angle(base.transform.localRotation, to);
-			if (dif > 0.02f)
+			if (dif > 0.02f || Mathf.Abs(FireProjectile.muzzleVelocity - vel) > 0.02f)
 			{
 				base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, to, UnityEngine.Time.deltaTime * 5);
 				FireProjectile.muzzleVelocity = Mathf.Lerp(FireProjectile.muzzleVelocity, vel, UnityEngine.Time.deltaTime * 5);

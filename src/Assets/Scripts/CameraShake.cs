@@ -108,11 +108,15 @@ public class CameraShake : MonoBehaviour
     //resets camera animation position attributes to beginnings
     public virtual void SetHit()
     {
+        //a hit during a shake keeps the rest pose taken at the first hit
+        if (!this.isHit)
+        {
+            this.originalPosition = (base.transform).localPosition.y;
+            this.originalTilt = (base.transform).eulerAngles.z;
+        }
         this.isHit = true;
         this.hitTime = Time.time;
         this.tiltHitTime = Time.time;
-        this.originalPosition = (base.transform).localPosition.y;
-        this.originalTilt = (base.transform).eulerAngles.z;
         this.wobbleNumber = this.numberOfWobbles;
         this.wobbleDistance = this.startingWobbleDistance;
     }

@@ -3,6 +3,8 @@ public class FadeOutAudio : UnityEngine.MonoBehaviour
 {
 	public static bool doIt;
 
+	public static float fadeStart;
+
 	public void Update()
 	{
 		FadeOutAudio self = this;
@@ -14,12 +16,13 @@ public class FadeOutAudio : UnityEngine.MonoBehaviour
 
 	public virtual void FadeOut()
 	{
-		 base.audio.volume = UnityEngine.Mathf.Lerp(0.5f, 0, UnityEngine.Time.time);
+		 base.audio.volume = UnityEngine.Mathf.Lerp(0.5f, 0, UnityEngine.Time.time - fadeStart);
 	}
 
 	public static void DoFadeOut()
 	{
 		doIt = true;
+		fadeStart = UnityEngine.Time.time;
 	}
 
 	static FadeOutAudio()

@@ -58,7 +58,7 @@ public class BarrelPitch_notwork : MonoBehaviour
             direction = -1;
         }
         this.deltaAngle = this.tiltSpeed * Time.deltaTime;
-        this.remainingAngle = Mathf.Abs(this.maxAngle - this.currentAngle);
+        this.remainingAngle = Mathf.Abs((RuntimeServices.EqualityOperator(direction, 1) ? this.maxAngle : this.minAngle) - this.currentAngle);
         this.deltaAngle = RuntimeServices.InvokeBinaryOperator("op_Multiply", Mathf.Min(RuntimeServices.UnboxSingle(this.deltaAngle), RuntimeServices.UnboxSingle(this.remainingAngle)), direction);
         this.currentAngle = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", this.currentAngle, this.deltaAngle));
 

@@ -49,12 +49,12 @@ public partial class SendDropship : MonoBehaviour
         int attempts = 1;
         while (!found)
         {
-            if (!Physics.Raycast(castOrigin, Vector3.down, out hit, (float)250))
+            bool hitGround = Physics.Raycast(castOrigin, Vector3.down, out hit, (float)250);
+            if (hitGround)
             {
-                continue;
+                slopeAngle = (int)Vector3.Angle(hit.normal, upDirection);
             }
-            slopeAngle = (int)Vector3.Angle(hit.normal, upDirection);
-            if (slopeAngle >= 33 || (hit.transform.gameObject).name.IndexOf("GameT") <= -1)
+            if (!hitGround || slopeAngle >= 33 || (hit.transform.gameObject).name.IndexOf("GameT") <= -1)
             {
                 attempts = checked(attempts + 1);
                 axisRoll = UnityEngine.Random.Range(1, 10);

@@ -489,7 +489,7 @@ public class TurretGameLogic : MonoBehaviour
 					1
 				})));
 			}
-			if (GameManager.gameScore > 0)
+			if (GameManager.gameScore >= 100)
 			{
 				GameManager.gameScore = checked(GameManager.gameScore - 100);
 			}
@@ -514,7 +514,7 @@ public class TurretGameLogic : MonoBehaviour
 					1
 				}), 2))));
 			}
-			if (GameManager.gameScore > 0)
+			if (GameManager.gameScore >= 50)
 			{
 				GameManager.gameScore = checked(GameManager.gameScore - 50);
 			}
@@ -574,7 +574,7 @@ public class TurretGameLogic : MonoBehaviour
 			{
 				ApplyDamage(radiusDamage);
 			}
-			GameManager.gameScore = checked(GameManager.gameScore - 50);
+			GameManager.gameScore = (int)UnityEngine.Mathf.Max(checked(GameManager.gameScore - 50), 0);
 			ShakeCamera();
 			GameManager.playWhichTurretSound = "radiusHit";
 		}

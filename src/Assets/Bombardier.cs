@@ -62,7 +62,7 @@ public partial class Bombardier : MonoBehaviour
 
 	public IEnumerator OpenBombBayDoors()
 	{
-		while (door1.transform.rotation.z < 100)
+		while (door1.transform.localEulerAngles.z < 100)
 		{
 			door1.transform.Rotate(0, 0, openSpeed * Time.deltaTime);
 			door2.transform.Rotate(0, 0, openSpeed * Time.deltaTime);
