@@ -26,19 +26,19 @@ public class HSBGChooser : UnityEngine.MonoBehaviour {
     public virtual void Awake() {
         int i = global::GameManager.sel_turret;
         if (i == 1) {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", spacemen);
+            RuntimeServices.SetProperty(guiElement, "texture", spacemen);
         }
         else {
             if (i == 2) {
-                RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", reds);
+                RuntimeServices.SetProperty(guiElement, "texture", reds);
             }
             else {
                 if (i == 3) {
-                    RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", goodguys);
+                    RuntimeServices.SetProperty(guiElement, "texture", goodguys);
                 }
                 else {
                     if (i == 4) {
-                        RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", tinmen);
+                        RuntimeServices.SetProperty(guiElement, "texture", tinmen);
                     }
                 }
             }
@@ -47,10 +47,10 @@ public class HSBGChooser : UnityEngine.MonoBehaviour {
 
     public virtual void Start() {
         if (!global::GameManager.DEMO) {
-            ((UnityEngine.Component)(sc)).guiTexture.texture = sc_full;
+            sc.guiTexture.texture = sc_full;
         }
         else {
-            ((UnityEngine.Component)(sc)).guiTexture.texture = sc_demo;
+            sc.guiTexture.texture = sc_demo;
         }
     }
 

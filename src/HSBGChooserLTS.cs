@@ -20,19 +20,19 @@ public class HSBGChooserLTS : UnityEngine.MonoBehaviour {
     public virtual void Awake() {
         int i = global::GameManager.sel_turret;
         if (i == 1) {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", spacemen);
+            RuntimeServices.SetProperty(guiElement, "texture", spacemen);
         }
         else {
             if (i == 2) {
-                RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", reds);
+                RuntimeServices.SetProperty(guiElement, "texture", reds);
             }
             else {
                 if (i == 3) {
-                    RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", goodguys);
+                    RuntimeServices.SetProperty(guiElement, "texture", goodguys);
                 }
                 else {
                     if (i == 4) {
-                        RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", tinmen);
+                        RuntimeServices.SetProperty(guiElement, "texture", tinmen);
                     }
                 }
             }

@@ -60,22 +60,22 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
     public virtual void Start() {
         if (MainFont) {
             if (!(global::GameManager.screenWidth > 1024)) {
-                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1024;
+                transform.guiText.font = MainStandard1024;
             }
             else {
                 if (global::GameManager.screenWidth > 1024 && !(global::GameManager.screenWidth > 1280)) {
-                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1280;
+                    transform.guiText.font = MainStandard1280;
                 }
                 else {
                     if (global::GameManager.screenWidth > 1280 && !(global::GameManager.screenWidth > 1680)) {
-                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1680;
+                        transform.guiText.font = MainStandard1680;
                     }
                     else {
                         if (global::GameManager.screenWidth > 1680 && !(global::GameManager.screenWidth > 4000)) {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1680;
+                            transform.guiText.font = MainStandard1680;
                         }
                         else {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1024;
+                            transform.guiText.font = MainStandard1024;
                         }
                     }
                 }
@@ -84,26 +84,26 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
         else {
             if (Heading) {
                 if (!(global::GameManager.screenWidth > 512)) {
-                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading512;
+                    transform.guiText.font = Heading512;
                 }
                 else {
                     if (global::GameManager.screenWidth > 512 && !(global::GameManager.screenWidth > 1024)) {
-                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading1024;
+                        transform.guiText.font = Heading1024;
                     }
                     else {
                         if (global::GameManager.screenWidth > 1024 && !(global::GameManager.screenWidth > 1280)) {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading1280;
+                            transform.guiText.font = Heading1280;
                         }
                         else {
                             if (global::GameManager.screenWidth > 1280 && !(global::GameManager.screenWidth > 1680)) {
-                                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading1680;
+                                transform.guiText.font = Heading1680;
                             }
                             else {
                                 if (global::GameManager.screenWidth > 1680 && !(global::GameManager.screenWidth > 4000)) {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading1680;
+                                    transform.guiText.font = Heading1680;
                                 }
                                 else {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = Heading1024;
+                                    transform.guiText.font = Heading1024;
                                 }
                             }
                         }
@@ -113,26 +113,26 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
             else {
                 if (GameFont) {
                     if (!(global::GameManager.screenWidth > 512)) {
-                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard512;
+                        transform.guiText.font = GameStandard512;
                     }
                     else {
                         if (global::GameManager.screenWidth > 512 && !(global::GameManager.screenWidth > 1024)) {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard1024;
+                            transform.guiText.font = GameStandard1024;
                         }
                         else {
                             if (global::GameManager.screenWidth > 1024 && !(global::GameManager.screenWidth > 1280)) {
-                                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard1280;
+                                transform.guiText.font = GameStandard1280;
                             }
                             else {
                                 if (global::GameManager.screenWidth > 1280 && !(global::GameManager.screenWidth > 1680)) {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard1680;
+                                    transform.guiText.font = GameStandard1680;
                                 }
                                 else {
                                     if (global::GameManager.screenWidth > 1680 && !(global::GameManager.screenWidth > 4000)) {
-                                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard1680;
+                                        transform.guiText.font = GameStandard1680;
                                     }
                                     else {
-                                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = GameStandard1024;
+                                        transform.guiText.font = GameStandard1024;
                                     }
                                 }
                             }
@@ -142,34 +142,34 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
                 else {
                     if (HighScoreFont) {
                         if (global::GameManager.screenWidth == 640) {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard640;
+                            transform.guiText.font = HighScoreStandard640;
                         }
                         else {
                             if (global::GameManager.screenWidth == 720) {
-                                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard720;
+                                transform.guiText.font = HighScoreStandard720;
                             }
                             else {
                                 if (global::GameManager.screenWidth == 800) {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard800;
+                                    transform.guiText.font = HighScoreStandard800;
                                 }
                                 if (global::GameManager.screenWidth == 1024) {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1024;
+                                    transform.guiText.font = HighScoreStandard1024;
                                 }
                                 else {
                                     if (global::GameManager.screenWidth == 1152) {
-                                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1152;
+                                        transform.guiText.font = HighScoreStandard1152;
                                     }
                                     else {
                                         if (global::GameManager.screenWidth == 1280) {
-                                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1280;
+                                            transform.guiText.font = HighScoreStandard1280;
                                         }
                                         else {
                                             if (global::GameManager.screenWidth == 1440) {
-                                                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1440;
+                                                transform.guiText.font = HighScoreStandard1440;
                                             }
                                             else {
                                                 if (global::GameManager.screenWidth > 1440) {
-                                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = HighScoreStandard1680;
+                                                    transform.guiText.font = HighScoreStandard1680;
                                                 }
                                             }
                                         }
@@ -180,22 +180,22 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
                     }
                     else {
                         if (!(global::GameManager.screenWidth > 1024)) {
-                            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1024;
+                            transform.guiText.font = MainStandard1024;
                         }
                         else {
                             if (global::GameManager.screenWidth > 1024 && !(global::GameManager.screenWidth > 1280)) {
-                                ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1280;
+                                transform.guiText.font = MainStandard1280;
                             }
                             else {
                                 if (global::GameManager.screenWidth > 1280 && !(global::GameManager.screenWidth > 1680)) {
-                                    ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1680;
+                                    transform.guiText.font = MainStandard1680;
                                 }
                                 else {
                                     if (global::GameManager.screenWidth > 1680 && !(global::GameManager.screenWidth > 4000)) {
-                                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1680;
+                                        transform.guiText.font = MainStandard1680;
                                     }
                                     else {
-                                        ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiText.font = MainStandard1024;
+                                        transform.guiText.font = MainStandard1024;
                                     }
                                 }
                             }

@@ -13,14 +13,14 @@ public class TypingInName : UnityEngine.MonoBehaviour {
     public virtual void Start() {
         if (!global::GameManager.DEMO) {
             if (UnityEngine.PlayerPrefs.GetString("Player's Name") != "") {
-                ((UnityEngine.Component)(this)).guiText.text = UnityEngine.PlayerPrefs.GetString("Player's Name");
+                guiText.text = UnityEngine.PlayerPrefs.GetString("Player's Name");
             }
             else {
-                ((UnityEngine.Component)(this)).guiText.text = "";
+                guiText.text = "";
             }
         }
         else {
-            ((UnityEngine.Component)(this)).guiText.text = "";
+            guiText.text = "";
         }
     }
 

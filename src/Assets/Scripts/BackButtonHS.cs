@@ -18,11 +18,11 @@ public class BackButtonHS : UnityEngine.MonoBehaviour {
     }
 
     public virtual void OnMouseEnter() {
-        RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", overStart);
+        RuntimeServices.SetProperty(guiElement, "texture", overStart);
     }
 
     public virtual void OnMouseExit() {
-        RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", normalStart);
+        RuntimeServices.SetProperty(guiElement, "texture", normalStart);
     }
 
     public virtual void Main() {

@@ -23,28 +23,28 @@ public class BuyWWWButton : UnityEngine.MonoBehaviour {
 
     public virtual void Start() {
         if (global::GameManager.DEMO) {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", normalStartDemo);
+            RuntimeServices.SetProperty(guiElement, "texture", normalStartDemo);
         }
         else {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", normalStart);
+            RuntimeServices.SetProperty(guiElement, "texture", normalStart);
         }
     }
 
     public virtual void OnMouseEnter() {
         if (global::GameManager.DEMO) {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", overStartDemo);
+            RuntimeServices.SetProperty(guiElement, "texture", overStartDemo);
         }
         else {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", overStart);
+            RuntimeServices.SetProperty(guiElement, "texture", overStart);
         }
     }
 
     public virtual void OnMouseExit() {
         if (global::GameManager.DEMO) {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", normalStartDemo);
+            RuntimeServices.SetProperty(guiElement, "texture", normalStartDemo);
         }
         else {
-            RuntimeServices.SetProperty(((UnityEngine.Component)(this)).guiElement, "texture", normalStart);
+            RuntimeServices.SetProperty(guiElement, "texture", normalStart);
         }
     }
 

@@ -35,7 +35,7 @@ public class ChangeColour : UnityEngine.MonoBehaviour {
         if (!(timer > 0)) {
             direction = false;
         }
-        ((UnityEngine.Component)(this)).guiText.material.color = UnityEngine.Color.Lerp(color1, color2, timer);
+        guiText.material.color = UnityEngine.Color.Lerp(color1, color2, timer);
     }
 
     public virtual void Main() {

@@ -11,10 +11,10 @@ public class DisplayBetaGUI : UnityEngine.MonoBehaviour {
 
     public virtual void Start() {
         if (global::GameManager.DEMO) {
-            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiTexture.enabled = true;
+            transform.guiTexture.enabled = true;
         }
         else {
-            ((UnityEngine.Component)(((UnityEngine.Component)(this)).transform)).guiTexture.enabled = false;
+            transform.guiTexture.enabled = false;
         }
     }
 
