@@ -57,16 +57,16 @@ public class GameState : UnityEngine.MonoBehaviour {
         xWind = global::GameManager.gameWindReal;
         zWind = global::GameManager.gameWindReal;
         if (!(xChance > 5)) {
-            xWind = self_.ToPositive(((object) (xWind) ));
+            xWind = self_.ToPositive(xWind);
         }
         else {
-            xWind = self_.ToNegative(((object) (xWind) ));
+            xWind = self_.ToNegative(xWind);
         }
         if (zChance > 5) {
-            zWind = self_.ToPositive(((object) (zWind) ));
+            zWind = self_.ToPositive(zWind);
         }
         else {
-            zWind = self_.ToNegative(((object) (zWind) ));
+            zWind = self_.ToNegative(zWind);
         }
         if (global::GameManager.gameWind == 0f) {
             HUDwind.text = "Calm";
@@ -84,7 +84,7 @@ public class GameState : UnityEngine.MonoBehaviour {
                 }
             }
         }
-        HUDkills.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)(global::GameManager.playerScore), "/"), (object)(global::GameManager.sel_enemies));
+        HUDkills.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(global::GameManager.playerScore, "/"), global::GameManager.sel_enemies);
         RuntimeServices.SetProperty(GameOver.guiElement, "enabled", false);
         int difficulty = global::GameManager.sel_diff;
         if (difficulty == 2) {
@@ -124,7 +124,7 @@ public class GameState : UnityEngine.MonoBehaviour {
             playerBarrel = UnityEngine.GameObject.FindWithTag("player_barrel");
         }
         if (playerTurret != null && playerBarrel != null) {
-            HUDangle.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Heading: ", (object)(UnityEngine.Mathf.Round(playerTurret.transform.eulerAngles.y * 10) / 10)), "\nPitch: "), (object)(UnityEngine.Mathf.Round(BarrelPitch.publishPitch * 10) / 10)), "\nVelocity: "), (object)(UnityEngine.Mathf.Round(FireProjectile.muzzleVelocity * 100) / 100));
+            HUDangle.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Heading: ", UnityEngine.Mathf.Round(playerTurret.transform.eulerAngles.y * 10) / 10), "\nPitch: "), UnityEngine.Mathf.Round(BarrelPitch.publishPitch * 10) / 10), "\nVelocity: "), UnityEngine.Mathf.Round(FireProjectile.muzzleVelocity * 100) / 100);
         }
         if (global::GameManager.cpuTurrets == 0 && !global::GameManager.playerProjectileInFlight) {
             if (!turretsAllGone) {
@@ -158,12 +158,12 @@ public class GameState : UnityEngine.MonoBehaviour {
 
     public virtual void TurretCountDown(object turretDestroyed) {
         howManyTurrets = RuntimeServices.InvokeBinaryOperator("op_Subtraction", howManyTurrets, turretDestroyed);
-        HUDkills.text = (string)UnityRuntimeServices.ImplicitCast(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition((object)(GameManager.playerScore), "/"), howManyTurrets), "-"), GameManager.sel_enemies), typeof(string));
+        HUDkills.text = (string)UnityRuntimeServices.ImplicitCast(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(GameManager.playerScore, "/"), howManyTurrets), "-"), GameManager.sel_enemies), typeof(string));
     }
 
     public virtual void TurretCountUp(object turretDestroyed) {
         howManyTurrets = RuntimeServices.InvokeBinaryOperator("op_Addition", howManyTurrets, turretDestroyed);
-        HUDkills.text = (string)UnityRuntimeServices.ImplicitCast(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition((object)(GameManager.playerScore), "/"), howManyTurrets), "-"), GameManager.sel_enemies), typeof(string));
+        HUDkills.text = (string)UnityRuntimeServices.ImplicitCast(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.op_Addition(GameManager.playerScore, "/"), howManyTurrets), "-"), GameManager.sel_enemies), typeof(string));
     }
 
     public virtual System.Collections.IEnumerator Waiting() {

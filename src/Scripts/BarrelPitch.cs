@@ -68,7 +68,7 @@ public class BarrelPitch : MonoBehaviour
         if (this.pitchReset)
         {
             this.dif = Quaternion.Angle((base.transform).localRotation, this.to);
-            if ((double)this.dif > 0.02)
+            if (this.dif > 0.02)
             {
                 (base.transform).localRotation = Quaternion.Lerp((base.transform).localRotation, this.to, Time.deltaTime * 5);
             }
@@ -128,7 +128,7 @@ public class BarrelPitch : MonoBehaviour
         }
         else if (RuntimeServices.EqualityOperator(direction, "down"))
         {
-            this.deltaAngle = this.tiltSpeed * ((float)1 * -1) * Time.deltaTime;
+            this.deltaAngle = this.tiltSpeed * -1 * Time.deltaTime;
             if (this.currentAngle > -80)
             {
                 BarrelPitch.publishPitch = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", BarrelPitch.publishPitch, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.deltaAngle, -1)));
@@ -146,7 +146,7 @@ public class BarrelPitch : MonoBehaviour
     // Warning: Only compiler internal code should call this method
     internal virtual void ___initializer()
     { 
-        this.tiltSpeed = (float)50;
+        this.tiltSpeed = 50;
         this.maxAngle = 80 * -1; //Must be negative value for max angle
         this.minAngle = 0;
         this.currentAngle = 0;

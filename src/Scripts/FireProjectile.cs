@@ -17,7 +17,7 @@ public partial class FireProjectile : MonoBehaviour
     private bool playerFired;
 
     //added for velocity gui
-    public static float muzzleVelocity = (float)40;
+    public static float muzzleVelocity = 40;
 
     private object velocityGUI;
 
@@ -30,7 +30,7 @@ public partial class FireProjectile : MonoBehaviour
 
     public virtual void Start()
     {
-        muzzleVelocity = (float)40;
+        muzzleVelocity = 40;
 
         //used for velocityGUI
         velocityGUI = GameObject.Find("GUI/velocity");
@@ -46,7 +46,7 @@ public partial class FireProjectile : MonoBehaviour
             {
                 if (Input.GetButton("ProjectileDestruct"))
                 {
-                    if ((bool)instantiatedProjectile)
+                    if (instantiatedProjectile)
                     {
                         instantiatedProjectile.SendMessage("SelfDestruct");
                     }
@@ -58,16 +58,16 @@ public partial class FireProjectile : MonoBehaviour
         {
             if (Input.GetButtonUp("NudgeLeft"))
             {
-                if ((bool)instantiatedProjectile)
+                if (instantiatedProjectile)
                 {
-                    instantiatedProjectile.velocity = instantiatedProjectile.velocity - (base.transform).TransformDirection((float)1, (float)0, (float)0);
+                    instantiatedProjectile.velocity = instantiatedProjectile.velocity - (base.transform).TransformDirection(1, 0, 0);
                 }
             }
             else if (Input.GetButtonUp("NudgeRight"))
             {
-                if ((bool)instantiatedProjectile)
+                if (instantiatedProjectile)
                 {
-                    instantiatedProjectile.velocity = instantiatedProjectile.velocity + (base.transform).TransformDirection((float)1, (float)0, (float)0);
+                    instantiatedProjectile.velocity = instantiatedProjectile.velocity + (base.transform).TransformDirection(1, 0, 0);
                 }
             }
         }
@@ -96,15 +96,15 @@ public partial class FireProjectile : MonoBehaviour
             {
                 if (muzzleVelocity < maxMuzzleVelocity)
                 {
-                    muzzleVelocity += (float)0.1 * 300 * Time.deltaTime;
+                    muzzleVelocity += 0.1f * 300 * Time.deltaTime;
                     fireProjectile.SetGUITextureDisplay(muzzleVelocity);
                 }
             }
             else if (Input.GetButton("VelocityDown"))
             {
-                if (muzzleVelocity > (float)10)
+                if (muzzleVelocity > 10)
                 {
-                    muzzleVelocity -= (float)0.1 * 300 * Time.deltaTime;
+                    muzzleVelocity -= 0.1f * 300 * Time.deltaTime;
                     fireProjectile.SetGUITextureDisplay(muzzleVelocity);
                 }
             }
@@ -115,15 +115,15 @@ public partial class FireProjectile : MonoBehaviour
             {
                 if (muzzleVelocity < maxMuzzleVelocity)
                 {
-                    muzzleVelocity += (float)0.1 * 10 * Time.deltaTime;
+                    muzzleVelocity += 0.1f * 10 * Time.deltaTime;
                     fireProjectile.SetGUITextureDisplay(muzzleVelocity);
                 }
             }
             else if (Input.GetButton("VelocityDown"))
             {
-                if (muzzleVelocity > (float)10)
+                if (muzzleVelocity > 10)
                 {
-                    muzzleVelocity -= (float)0.1 * 10 * Time.deltaTime;
+                    muzzleVelocity -= 0.1f * 10 * Time.deltaTime;
                     fireProjectile.SetGUITextureDisplay(muzzleVelocity);
                 }
             }
@@ -132,15 +132,15 @@ public partial class FireProjectile : MonoBehaviour
         {
             if (muzzleVelocity < maxMuzzleVelocity)
             {
-                muzzleVelocity += (float)0.1 * 100 * Time.deltaTime;
+                muzzleVelocity += 0.1f * 100 * Time.deltaTime;
                 fireProjectile.SetGUITextureDisplay(muzzleVelocity);
             }
         }
         else if (Input.GetButton("VelocityDown"))
         {
-            if (muzzleVelocity > (float)10)
+            if (muzzleVelocity > 10)
             {
-                muzzleVelocity -= (float)0.1 * 100 * Time.deltaTime;
+                muzzleVelocity -= 0.1f * 100 * Time.deltaTime;
                 fireProjectile.SetGUITextureDisplay(muzzleVelocity);
             }
         }
@@ -174,7 +174,7 @@ public partial class FireProjectile : MonoBehaviour
     internal virtual void ___initializer()
     {
         playerFired = false;
-        this.maxMuzzleVelocity = (float)71;
+        this.maxMuzzleVelocity = 71;
     }
 
     // Warning: Only compiler internal code should call this method

@@ -17,17 +17,17 @@ public class PanoCamAdjust : MonoBehaviour
         {
             int ringHeight = 5;
             Vector3 position = (base.transform).localPosition;
-            position.y = (float)ringHeight;
+            position.y = ringHeight;
             (base.transform).localPosition = position;
-            (base.transform).Rotate(30, (float)0, (float)0);
+            (base.transform).Rotate(30, 0, 0);
         }
         else
         {
-            float defaultHeight = (float)1.6;
+            float defaultHeight = 1.6f;
             Vector3 defaultPosition = (base.transform).localPosition;
             defaultPosition.y = defaultHeight;
             (base.transform).localPosition = defaultPosition;
-            (base.transform).Rotate((float)0, (float)0, (float)0);
+            (base.transform).Rotate(0, 0, 0);
         }
     }
 

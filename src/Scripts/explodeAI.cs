@@ -63,7 +63,7 @@ public class explodeAI : MonoBehaviour
         Collider[] hitColliders = Physics.OverlapSphere((Vector3)contactPoint, this.explosionRadius);
         int index = 0;
         Collider[] colliders = hitColliders;
-        for (int count = ((Array)colliders).Length; index < count; index = checked(index + 1))
+        for (int count = colliders.Length; index < count; index = checked(index + 1))
         {
             if ((colliders[index].gameObject).name.IndexOf("project") <= -1)
             {
@@ -71,7 +71,7 @@ public class explodeAI : MonoBehaviour
             }
             Vector3 closestPoint = colliders[index].ClosestPointOnBounds((Vector3)contactPoint);
             float distance = Vector3.Distance(closestPoint, (Vector3)contactPoint);
-            float damage = (float)1 - Mathf.Clamp01(distance / this.explosionRadius);
+            float damage = 1 - Mathf.Clamp01(distance / this.explosionRadius);
             damage = damage * this.explosionDamage;
             damage = Mathf.Round(damage);
             if ((colliders[index].gameObject).name.IndexOf("turret") > -1 || (colliders[index].gameObject).name.IndexOf("player") > -1)

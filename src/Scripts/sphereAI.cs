@@ -15,7 +15,7 @@ public class sphereAI : MonoBehaviour
 
     public virtual void Update()
     {
-        base.transform.Rotate(Vector3.up*Time.deltaTime*(float)30);
+        base.transform.Rotate(Vector3.up*Time.deltaTime*30);
     }
 
     public virtual void Main()

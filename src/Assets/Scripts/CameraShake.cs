@@ -129,16 +129,16 @@ public class CameraShake : MonoBehaviour
     internal virtual void ___initializer()
     {
         this.isHit = false;
-        this.hitTime = (float)0;
-        this.tiltHitTime = (float)0;
-        this.originalPosition = (float)0;
-        this.originalTilt = (float)0;
-        this.wobbleDistance = (float)0;
+        this.hitTime = 0;
+        this.tiltHitTime = 0;
+        this.originalPosition = 0;
+        this.originalTilt = 0;
+        this.wobbleDistance = 0;
         this.wobbleNumber = 0;
-        this.startingWobbleDistance = (float)0.8;
-        this.distanceDecrease = (float)0.5;
-        this.wobbleSpeed = (float)55;
+        this.startingWobbleDistance = 0.8f;
+        this.distanceDecrease = 0.5f;
+        this.wobbleSpeed = 55;
         this.numberOfWobbles = 3;
-        this.tiltAmplifier = (float)1.8;
+        this.tiltAmplifier = 1.8f;
     }
 }

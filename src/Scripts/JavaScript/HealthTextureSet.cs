@@ -17,7 +17,7 @@ public class HealthTextureSet : UnityEngine.MonoBehaviour
 	{
 		if (renderer)
 		{
-			texture = (UnityEngine.Texture2D) (object)renderer.sharedMaterial.mainTexture;
+			texture = (UnityEngine.Texture2D)renderer.sharedMaterial.mainTexture;
 		}
 	}
 

@@ -12,7 +12,7 @@ public class VelocityTextureSet : UnityEngine.MonoBehaviour
 	{
 		if (renderer)
 		{
-			texture = (UnityEngine.Texture2D) (object)renderer.sharedMaterial.mainTexture;
+			texture = (UnityEngine.Texture2D)renderer.sharedMaterial.mainTexture;
 		}
 	}
 

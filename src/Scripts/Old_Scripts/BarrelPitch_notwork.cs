@@ -74,7 +74,7 @@ public class BarrelPitch_notwork : MonoBehaviour
     internal virtual void ___initializer()
     {
         this.tiltRight = true;
-        this.tiltSpeed = (float)50;
+        this.tiltSpeed = 50;
         this.maxAngle = 15;
         this.minAngle = -15;
         this.currentAngle = 0;

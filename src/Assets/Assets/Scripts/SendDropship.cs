@@ -49,7 +49,7 @@ public partial class SendDropship : MonoBehaviour
         int attempts = 1;
         while (!found)
         {
-            bool hitGround = Physics.Raycast(castOrigin, Vector3.down, out hit, (float)250);
+            bool hitGround = Physics.Raycast(castOrigin, Vector3.down, out hit, 250);
             if (hitGround)
             {
                 slopeAngle = (int)Vector3.Angle(hit.normal, upDirection);
@@ -78,7 +78,7 @@ public partial class SendDropship : MonoBehaviour
                 {
                     offsetZ = checked(offsetZ - 2);
                 }
-                castOrigin = new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropFrom, "x")) + (float)offsetX, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropTo, "y")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropFrom, "z")) + (float)offsetZ);
+                castOrigin = new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropFrom, "x")) + offsetX, RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropTo, "y")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.dropFrom, "z")) + offsetZ);
             }
             else
             {
@@ -151,7 +151,7 @@ public partial class SendDropship : MonoBehaviour
     // Warning: Only compiler internal code should call this method
     internal virtual void ___initializer()
     {
-        this.yVelocity = (float)0;
+        this.yVelocity = 0;
     }
 
     // Warning: Only compiler internal code should call this method
