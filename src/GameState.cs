@@ -42,8 +42,7 @@ public class GameState : UnityEngine.MonoBehaviour {
     public UnityEngine.Camera noiseCam;
 
     public GameState() {
-        GameState self_ = this;
-        self_.___initializer();
+        ___initializer();
     }
 
     public static float xWind = 0f;
@@ -51,22 +50,21 @@ public class GameState : UnityEngine.MonoBehaviour {
     public static float zWind = 0f;
 
     public virtual void Awake() {
-        GameState self_ = this;
         int xChance = UnityEngine.Random.Range(1, 10);
         int zChance = UnityEngine.Random.Range(1, 10);
         xWind = global::GameManager.gameWindReal;
         zWind = global::GameManager.gameWindReal;
         if (!(xChance > 5)) {
-            xWind = self_.ToPositive(xWind);
+            xWind = ToPositive(xWind);
         }
         else {
-            xWind = self_.ToNegative(xWind);
+            xWind = ToNegative(xWind);
         }
         if (zChance > 5) {
-            zWind = self_.ToPositive(zWind);
+            zWind = ToPositive(zWind);
         }
         else {
-            zWind = self_.ToNegative(zWind);
+            zWind = ToNegative(zWind);
         }
         if (global::GameManager.gameWind == 0f) {
             HUDwind.text = "Calm";
@@ -116,7 +114,6 @@ public class GameState : UnityEngine.MonoBehaviour {
     }
 
     public virtual void Update() {
-        GameState self_ = this;
         if (playerTurret == null) {
             playerTurret = UnityEngine.GameObject.FindWithTag("player_turret");
         }
@@ -129,7 +126,7 @@ public class GameState : UnityEngine.MonoBehaviour {
         if (global::GameManager.cpuTurrets == 0 && !global::GameManager.playerProjectileInFlight) {
             if (!turretsAllGone) {
                 turretsAllGone = true;
-                StartCoroutine_Auto(self_.Waiting());
+                StartCoroutine_Auto(Waiting());
             }
         }
         else {
@@ -142,7 +139,7 @@ public class GameState : UnityEngine.MonoBehaviour {
                 if (global::GameManager.playerDead && global::GameManager.cpuTurrets < 2 && !speedingUp) {
                     speedingUp = true;
                     RuntimeServices.SetProperty(GameOver.guiElement, "enabled", true);
-                    StartCoroutine_Auto(self_.SpeedUpWait());
+                    StartCoroutine_Auto(SpeedUpWait());
                 }
             }
         }

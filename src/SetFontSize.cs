@@ -53,8 +53,7 @@ public class SetFontSize : UnityEngine.MonoBehaviour {
     public bool Heading;
 
     public SetFontSize() {
-        SetFontSize self_ = this;
-        self_.___initializer();
+        ___initializer();
     }
 
     public virtual void Start() {

@@ -11,13 +11,12 @@ public class SetUpGoTo : UnityEngine.MonoBehaviour {
     }
 
     public virtual void Update() {
-        SetUpGoTo self_ = this;
         if (global::GameManager.ready) {
             if (!global::GameManager.DEMO) {
                 UnityEngine.Application.LoadLevel("HSChecking");
             }
             else {
-                StartCoroutine_Auto(self_.GettingScores());
+                StartCoroutine_Auto(GettingScores());
                 UnityEngine.Application.LoadLevel("Demo_Intro");
             }
         }

@@ -44,7 +44,6 @@ public class BarrelPitch : MonoBehaviour
 
     public virtual void Update()
     {
-        BarrelPitch barrelPitch = this;
         //Save Current pitch. the results of this is an affect of slightly upwards curve in 
         //projectile path or slightly downwards route to target, according tot he target's position
         if (Input.GetButtonUp("StoreRotation"))
@@ -99,12 +98,12 @@ public class BarrelPitch : MonoBehaviour
         //pitch turret
         if (Input.GetButton("PitchUp"))
         {
-            barrelPitch.PitchMe("up");
+            PitchMe("up");
             return;
         }
         else if (Input.GetButton("PitchDown"))
         {
-            barrelPitch.PitchMe("down");
+            PitchMe("down");
             return;
         }
     }

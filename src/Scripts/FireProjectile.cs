@@ -39,7 +39,6 @@ public partial class FireProjectile : MonoBehaviour
 
     public virtual void Update()
     {
-        FireProjectile fireProjectile = this;
 
         //Destroy Projectile mid-flight
             if (GameManager.sel_turret == 1)
@@ -76,7 +75,7 @@ public partial class FireProjectile : MonoBehaviour
         {
             if (!playerFired)
             {
-                fireProjectile.StartCoroutine(fireProjectile.ArmMegaBlast());
+                StartCoroutine(ArmMegaBlast());
             }
         }
         if (Input.GetButtonDown("Fire"))
@@ -85,7 +84,7 @@ public partial class FireProjectile : MonoBehaviour
             {
                 if (!playerFired)
                 {
-                    fireProjectile.StartCoroutine(fireProjectile.Fire());
+                    StartCoroutine(Fire());
                 }
             }
         }
@@ -97,7 +96,7 @@ public partial class FireProjectile : MonoBehaviour
                 if (muzzleVelocity < maxMuzzleVelocity)
                 {
                     muzzleVelocity += 0.1f * 300 * Time.deltaTime;
-                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                    SetGUITextureDisplay(muzzleVelocity);
                 }
             }
             else if (Input.GetButton("VelocityDown"))
@@ -105,7 +104,7 @@ public partial class FireProjectile : MonoBehaviour
                 if (muzzleVelocity > 10)
                 {
                     muzzleVelocity -= 0.1f * 300 * Time.deltaTime;
-                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                    SetGUITextureDisplay(muzzleVelocity);
                 }
             }
         }
@@ -116,7 +115,7 @@ public partial class FireProjectile : MonoBehaviour
                 if (muzzleVelocity < maxMuzzleVelocity)
                 {
                     muzzleVelocity += 0.1f * 10 * Time.deltaTime;
-                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                    SetGUITextureDisplay(muzzleVelocity);
                 }
             }
             else if (Input.GetButton("VelocityDown"))
@@ -124,7 +123,7 @@ public partial class FireProjectile : MonoBehaviour
                 if (muzzleVelocity > 10)
                 {
                     muzzleVelocity -= 0.1f * 10 * Time.deltaTime;
-                    fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                    SetGUITextureDisplay(muzzleVelocity);
                 }
             }
         }
@@ -133,7 +132,7 @@ public partial class FireProjectile : MonoBehaviour
             if (muzzleVelocity < maxMuzzleVelocity)
             {
                 muzzleVelocity += 0.1f * 100 * Time.deltaTime;
-                fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                SetGUITextureDisplay(muzzleVelocity);
             }
         }
         else if (Input.GetButton("VelocityDown"))
@@ -141,7 +140,7 @@ public partial class FireProjectile : MonoBehaviour
             if (muzzleVelocity > 10)
             {
                 muzzleVelocity -= 0.1f * 100 * Time.deltaTime;
-                fireProjectile.SetGUITextureDisplay(muzzleVelocity);
+                SetGUITextureDisplay(muzzleVelocity);
             }
         }
     }

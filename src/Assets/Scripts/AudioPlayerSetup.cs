@@ -27,8 +27,7 @@ public class AudioPlayerSetup : UnityEngine.MonoBehaviour {
     }
 
     public virtual void Start() {
-        AudioPlayerSetup self_ = this;
-        self_.PlayMenuAudio();
+        PlayMenuAudio();
     }
 
     public virtual void PlayGameAudio() {

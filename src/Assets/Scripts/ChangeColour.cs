@@ -18,8 +18,7 @@ public class ChangeColour : UnityEngine.MonoBehaviour {
     public float speed;
 
     public ChangeColour() {
-        ChangeColour self_ = this;
-        self_.___initializer();
+        ___initializer();
     }
 
     public virtual void Update() {

@@ -7,10 +7,9 @@ public class FadeOutAudio : UnityEngine.MonoBehaviour
 
 	public void Update()
 	{
-		FadeOutAudio self = this;
 		if (doIt)
 		{
-			self.FadeOut();
+			FadeOut();
 		}
 	}
 

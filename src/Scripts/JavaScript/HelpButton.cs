@@ -22,18 +22,17 @@ public class HelpButton : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		HelpButton self = this;
 		if (initialDelay > 0)
 		{
 			initialDelay -= UnityEngine.Time.deltaTime;
 		}
 		else if (mouseIn)
 		{
-			self.fade(true);
+			fade(true);
 		}
 		else
 		{
-			self.fade(false);
+			fade(false);
 		}
 	}
 

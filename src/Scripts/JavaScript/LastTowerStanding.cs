@@ -22,8 +22,7 @@ public partial class LastTowerStanding : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		LastTowerStanding self = this;
-		StartCoroutine_Auto(self.Waiting());
+		StartCoroutine_Auto(Waiting());
 		if (UnityEngine.Input.GetKeyDown("return") || UnityEngine.Input.GetKeyDown("enter"))
 		{
 			LevelLoadFade.FadeAndLoadLevel("GameScore", UnityEngine.Color.black, 0.5f);

@@ -8,8 +8,7 @@ public partial class Quit : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		Quit self = this;
-		StartCoroutine_Auto(self.Waiting());
+		StartCoroutine_Auto(Waiting());
 	}
 
 	public virtual System.Collections.IEnumerator Waiting()

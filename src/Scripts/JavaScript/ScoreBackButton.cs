@@ -11,7 +11,6 @@ public class ScoreBackButton : UnityEngine.MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		ScoreBackButton self = this;
 		if (!GameManager.DEMO)
 		{
 			if (PlayersName.text == "")
@@ -20,7 +19,7 @@ public class ScoreBackButton : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				self.SendScore();
+				SendScore();
 				if (GameManager.gameScore > 0)
 				{
 					LevelLoadFade.FadeAndLoadLevel("HighScores", UnityEngine.Color.black, 0.5f);

@@ -15,7 +15,6 @@ public class ScorePlayButton : UnityEngine.MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		ScorePlayButton self = this;
 		if (!GameManager.DEMO)
 		{
 			if (PlayersName.text == "")
@@ -24,17 +23,17 @@ public class ScorePlayButton : UnityEngine.MonoBehaviour
 			}
 			else if (GameManager.gameScore > 0)
 			{
-				self.SendScore();
-				self.StartAgain();
+				SendScore();
+				StartAgain();
 			}
 			else
 			{
-				self.StartAgain();
+				StartAgain();
 			}
 		}
 		else
 		{
-			self.StartAgain();
+			StartAgain();
 		}
 	}
 

@@ -11,8 +11,7 @@ public partial class TimeOutScreen : UnityEngine.MonoBehaviour
 
 	public virtual void Update()
 	{
-		TimeOutScreen self = this;
-		StartCoroutine_Auto(self.Waiting());
+		StartCoroutine_Auto(Waiting());
 	}
 
 	public virtual void OnMouseDown()

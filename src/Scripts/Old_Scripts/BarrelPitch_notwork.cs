@@ -33,15 +33,14 @@ public class BarrelPitch_notwork : MonoBehaviour
 
     public virtual void Update()
     {
-        BarrelPitch_notwork barrelPitchNotwork = this;
         if (Input.GetButton("PitchUp"))
         {
-            barrelPitchNotwork.PitchMe("up");
+            PitchMe("up");
             return;
         }
         else if (Input.GetButton("PitchDown"))
         {
-            barrelPitchNotwork.PitchMe("down");
+            PitchMe("down");
             return;
         }
     }

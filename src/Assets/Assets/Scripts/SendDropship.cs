@@ -90,9 +90,8 @@ public partial class SendDropship : MonoBehaviour
 
     public virtual void RandomTowerPlacement(object id)
     {
-        SendDropship sendDropship = this;
         object spawned = null;
-        Transform enemyPrefab = sendDropship.ReturnEnemy();
+        Transform enemyPrefab = ReturnEnemy();
         spawned = UnityEngine.Object.Instantiate(enemyPrefab, new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.rPosition, "x")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.rPosition, "y")), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(this.rPosition, "z"))), Quaternion.identity);
         GameManager.cpuTurrets = checked(GameManager.cpuTurrets + 1);
         GameManager.enemiesFought = checked(GameManager.enemiesFought + 1);
