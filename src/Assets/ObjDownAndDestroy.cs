@@ -27,8 +27,7 @@ public class ObjDownAndDestroy : MonoBehaviour
 			transform.localScale = scale;
 			yield return null;
 		}
-		GameObject go;
-		go = GameObject.Find("BonusDisplay/Bomber");
+		GameObject go = GameObject.Find("BonusDisplay/Bomber");
 		Texture bomberTexture = go.guiTexture.texture;
 		bomberTexture.GetType().GetProperty("frame").SetValue(bomberTexture, 0, null);
 		go = GameObject.Find("BomberCommand/");

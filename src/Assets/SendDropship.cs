@@ -17,9 +17,7 @@ public partial class SendDropship : MonoBehaviour
 		yield return new WaitForSeconds(2);
 		GameObject.Find("Airfield/BlackHole").SendMessage("BlackOn");
 
-		GameObject clone;
-
-		clone = (GameObject)Instantiate(Dropship, new Vector3(300, 53.38f, 1136), Quaternion.identity);
+		Instantiate(Dropship, new Vector3(300, 53.38f, 1136), Quaternion.identity);
 		getYcast();
 		RandomTowerPlacement(GameManager.sel_enemies + GameManager.enemiesFought + 1);
 	}

@@ -5,9 +5,7 @@ public partial class SendHS : MonoBehaviour
 {
 	public IEnumerator PostHS()
 	{
-		Hashtable hash = sendHS();
-		hashManipulator hashProcessor;
-		hashProcessor = new hashManipulator();
+		hashManipulator hashProcessor = new hashManipulator();
 		Hashtable encodedHash = hashProcessor.md5Encode(sendHS());
 		string url = "www.scores-host.example/highscores/scoreFormDump.php";
 		WWWForm form = new WWWForm();

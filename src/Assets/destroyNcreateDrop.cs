@@ -9,9 +9,7 @@ public class destroyNcreateDrop : MonoBehaviour
 	IEnumerator Start()
 	{
 		BomberInFlight.player = false;
-		GameObject clone;
-
-		clone = (GameObject)Instantiate(Drop, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
+		Instantiate(Drop, new Vector3(transform.position.x, transform.position.y, transform.position.z), Quaternion.identity);
 
 		GameObject.Find("BomberBitString/").SendMessage("UpdateBomberBits", SendMessageOptions.DontRequireReceiver);
 		GameObject.Find("BomberReserve/").SendMessage("UpdateBomberReserve", SendMessageOptions.DontRequireReceiver);

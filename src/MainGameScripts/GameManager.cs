@@ -285,9 +285,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         }
     }
 
-    public void GrabUserSelectedLevel(object lvl)
+    public void GrabUserSelectedLevel(object selected)
     {
-        object selected = lvl;
         if (RuntimeServices.EqualityOperator(selected, 1)){
             whichLevel = "AlpineLevel";
 
@@ -314,9 +313,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         }
     }
 
-    public int LevelNum(object lvl)
+    public int LevelNum(object levelName)
     {
-        object levelName = lvl;
         int result = 0;
         if (RuntimeServices.EqualityOperator(levelName, "AlpineLevel")){
             result = 1;
@@ -723,104 +721,91 @@ public partial class GameManager : UnityEngine.MonoBehaviour
             GrabBonusIconsGOs();
             grabbedBonusIconsGOs = true;
         }
-        object f = frame_num;
         object guiTex = RuntimeServices.GetProperty(bonusNuke, "guiTexture");
         object tex = RuntimeServices.GetProperty(guiTex, "texture");
-        RuntimeServices.SetProperty(tex, "frame", f);
+        RuntimeServices.SetProperty(tex, "frame", frame_num);
         UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusNuke, "guiTexture", guiTex)});
     }
 
-    public void SetBonusIcon(object bunker, object state) // switch main icon based on state
+    public void SetBonusIcon(object icon, object state) // switch main icon based on state
     {
         if (!(grabbedBonusIconsGOs))
         {
             GrabBonusIconsGOs();
             grabbedBonusIconsGOs = true;
         }
-        object icon;
         if (RuntimeServices.EqualityOperator(state, "on"))
         {
-            icon = bunker;
             if (RuntimeServices.EqualityOperator(icon, "health"))
             {
-                int hicon = 1;
                 object guiTex = RuntimeServices.GetProperty(bonusHealth, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 1);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusHealth, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "radar"))
             {
-                int hicon = 1;
                 object guiTex = RuntimeServices.GetProperty(bonusRadar, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 1);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusRadar, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "shield"))
             {
-                int hicon = 1;
                 object guiTex = RuntimeServices.GetProperty(bonusShield, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 1);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusShield, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "storerot"))
             {
-                int hicon = 1;
                 object guiTex = RuntimeServices.GetProperty(bonusStoreRotate, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 1);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusStoreRotate, "guiTexture", guiTex)});
             }
         }
         else
         {
-            icon = bunker;
             if (RuntimeServices.EqualityOperator(icon, "health"))
             {
-                int hicon = 0;
                 object guiTex = RuntimeServices.GetProperty(bonusHealth, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 0);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusHealth, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "radar"))
             {
-                int hicon = 0;
                 object guiTex = RuntimeServices.GetProperty(bonusRadar, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 0);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusRadar, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "shield"))
             {
-                int hicon = 0;
                 object guiTex = RuntimeServices.GetProperty(bonusShield, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 0);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusShield, "guiTexture", guiTex)});
 
             }
             else if (RuntimeServices.EqualityOperator(icon, "storerot"))
             {
-                int hicon = 0;
                 object guiTex = RuntimeServices.GetProperty(bonusStoreRotate, "guiTexture");
                 object tex = RuntimeServices.GetProperty(guiTex, "texture");
-                RuntimeServices.SetProperty(tex, "frame", hicon);
+                RuntimeServices.SetProperty(tex, "frame", 0);
                 UnityScript.Lang.UnityRuntimeServices.PropagateValueTypeChanges(new UnityRuntimeServices.ValueTypeChange[]{new UnityRuntimeServices.MemberValueTypeChange(guiTex, "texture", tex), new UnityRuntimeServices.MemberValueTypeChange(bonusStoreRotate, "guiTexture", guiTex)});
             }
         }
     }
 
-    public void PickMeAnUnplayedRandomLevel(object num)
+    public void PickMeAnUnplayedRandomLevel(object selected)
     {
-        object selected = num;
         if (RuntimeServices.EqualityOperator(selected, 1))
         {
             whichLevel = "AlpineLevel";
@@ -867,9 +852,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         }
     }
 
-    public int ReturnLevelNumber(object str)
+    public int ReturnLevelNumber(object text)
     {
-        object text = str;
         int result = 0;
         if (RuntimeServices.EqualityOperator(text, "beginner"))
         {
@@ -893,9 +877,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         return result;
     }
 
-    public string ReturnLevelText(object num)
+    public string ReturnLevelText(object level)
     {
-        object level = num;
         string result = null;
         if (RuntimeServices.EqualityOperator(level, 1))
         {

@@ -108,9 +108,8 @@ public class BarrelPitch : MonoBehaviour
         }
     }
 
-    public virtual void PitchMe(object pitchDir)
+    public virtual void PitchMe(object direction)
     {
-        object direction = pitchDir;
         if (RuntimeServices.EqualityOperator(direction, "up"))
         {
             this.deltaAngle = this.tiltSpeed * Time.deltaTime;

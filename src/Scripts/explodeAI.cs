@@ -54,15 +54,12 @@ public class explodeAI : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collision)
     {
-        object contact = null;
-        object contactPoint = null;
-        contact = collision.contacts[0];
-        contactPoint = RuntimeServices.GetProperty(contact, "point");
+        object contact = collision.contacts[0];
+        object contactPoint = RuntimeServices.GetProperty(contact, "point");
 
         Instantiate(this.explosionBombPrefab, new Vector3(RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(contactPoint, "x")), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.GetProperty(contactPoint, "y"), 2)), RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(contactPoint, "z"))), Quaternion.identity);
-        Collider[] hitColliders = Physics.OverlapSphere((Vector3)contactPoint, this.explosionRadius);
+        Collider[] colliders = Physics.OverlapSphere((Vector3)contactPoint, this.explosionRadius);
         int index = 0;
-        Collider[] colliders = hitColliders;
         for (int count = colliders.Length; index < count; index = checked(index + 1))
         {
             if ((colliders[index].gameObject).name.IndexOf("project") <= -1)

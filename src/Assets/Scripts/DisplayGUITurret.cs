@@ -40,20 +40,19 @@ public class DisplayGUITurret : UnityEngine.MonoBehaviour {
     }
 
     public virtual void LoadInTurretToDisplay(object turretNumber) {
-        object i = turretNumber;
-        if (RuntimeServices.EqualityOperator(i, 1)) {
+        if (RuntimeServices.EqualityOperator(turretNumber, 1)) {
             RuntimeServices.SetProperty(guiElement, "texture", spacemen);
         }
         else {
-            if (RuntimeServices.EqualityOperator(i, 2)) {
+            if (RuntimeServices.EqualityOperator(turretNumber, 2)) {
                 RuntimeServices.SetProperty(guiElement, "texture", reds);
             }
             else {
-                if (RuntimeServices.EqualityOperator(i, 3)) {
+                if (RuntimeServices.EqualityOperator(turretNumber, 3)) {
                     RuntimeServices.SetProperty(guiElement, "texture", goodguys);
                 }
                 else {
-                    if (RuntimeServices.EqualityOperator(i, 4)) {
+                    if (RuntimeServices.EqualityOperator(turretNumber, 4)) {
                         RuntimeServices.SetProperty(guiElement, "texture", tinmen);
                     }
                 }

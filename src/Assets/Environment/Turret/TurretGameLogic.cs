@@ -232,8 +232,7 @@ public class TurretGameLogic : MonoBehaviour
 				"ApplyDamageFromPlayer",
 				damage
 			}, typeof(MonoBehaviour));
-			int switchVariable0 = GameManager.sel_diff;
-			switch (switchVariable0)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", GameManager.timeLeft, RuntimeServices.InvokeBinaryOperator("op_Subtraction", GameManager.origTime, 10))))
@@ -276,8 +275,7 @@ public class TurretGameLogic : MonoBehaviour
 			SetGUITextureDisplay(howMuchArmour);
 			GameManager.timeLeft = RuntimeServices.InvokeBinaryOperator("op_Addition", GameManager.timeLeft, 30);
 			GameManager.bunkerHDestroyed = checked(GameManager.bunkerHDestroyed + 1);
-			int switchVariable1 = GameManager.sel_diff;
-			switch (switchVariable1)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				GameManager.gameScore = checked(GameManager.gameScore + 200);
@@ -305,8 +303,7 @@ public class TurretGameLogic : MonoBehaviour
 			GameManager.nukeAvailable = checked(GameManager.nukeAvailable + 1);
 			GameManager.bunkerMDestroyed = checked(GameManager.bunkerMDestroyed + 1);
 			GameManager.instance.SetMegaBlastIcon(GameManager.nukeAvailable);
-			int switchVariable2 = GameManager.sel_diff;
-			switch (switchVariable2)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				GameManager.gameScore = checked(GameManager.gameScore + 200);
@@ -334,8 +331,7 @@ public class TurretGameLogic : MonoBehaviour
 		{
 			GameManager.timeLeft = RuntimeServices.InvokeBinaryOperator("op_Addition", GameManager.timeLeft, 40);
 			GameManager.bunkerCDestroyed = checked(GameManager.bunkerCDestroyed + 1);
-			int switchVariable3 = GameManager.sel_diff;
-			switch (switchVariable3)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				GameManager.gameScore = checked(GameManager.gameScore + 3000);
@@ -359,8 +355,7 @@ public class TurretGameLogic : MonoBehaviour
 						}), -1)))
 		{
 			GameManager.timeLeft = RuntimeServices.InvokeBinaryOperator("op_Addition", GameManager.timeLeft, 40);
-			int switchVariable4 = GameManager.sel_diff;
-			switch (switchVariable4)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				GameManager.scoreBombers = checked(GameManager.scoreBombers + 2000);
@@ -398,8 +393,7 @@ public class TurretGameLogic : MonoBehaviour
 			// sheild bunker
 			GameManager.timeLeft = RuntimeServices.InvokeBinaryOperator("op_Addition", GameManager.timeLeft, 10);
 			GameManager.bunkerSDestroyed = checked(GameManager.bunkerSDestroyed + 1);
-			int switchVariable5 = GameManager.sel_diff;
-			switch (switchVariable5)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				GameManager.gameScore = checked(GameManager.gameScore + 100);
@@ -543,10 +537,8 @@ public class TurretGameLogic : MonoBehaviour
 	public string BlastRadiusHit(object hitPos)
 	{
 		Collider[]	 targets = Physics.OverlapSphere((Vector3)hitPos, projectileBlastRadius);
-		Collider blastTarget;
-		foreach (Collider blastTarget_loopVariable in targets)
+		foreach (Collider blastTarget in targets)
 		{
-			blastTarget = blastTarget_loopVariable;
 			if (blastTarget.gameObject.name == "Player")
 			{
 				return blastTarget.gameObject.name;
@@ -585,8 +577,7 @@ public class TurretGameLogic : MonoBehaviour
 			{
 				data
 			}, typeof(MonoBehaviour));
-			int switchVariable0 = GameManager.sel_diff;
-			switch (switchVariable0)
+			switch (GameManager.sel_diff)
 			{
 			case 1:
 				if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThanOrEqual", GameManager.timeLeft, RuntimeServices.InvokeBinaryOperator("op_Subtraction", GameManager.origTime, 5))))
