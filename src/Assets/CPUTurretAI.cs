@@ -30,8 +30,8 @@ public class CPUTurretAI : MonoBehaviour
 
 		if (distance <= stopRange)
 		{
-			Quaternion razr = Quaternion.LookRotation(gameObject.transform.position - (objectToTrack.transform.position + new Vector3(0, 70, 0)));
-			turretHead.transform.rotation = Quaternion.Slerp(turretHead.transform.rotation, razr, turretMovementSpeed * Time.deltaTime);
+			Quaternion closeRangeRotation = Quaternion.LookRotation(gameObject.transform.position - (objectToTrack.transform.position + new Vector3(0, 70, 0)));
+			turretHead.transform.rotation = Quaternion.Slerp(turretHead.transform.rotation, closeRangeRotation, turretMovementSpeed * Time.deltaTime);
 		}
 		else
 		{

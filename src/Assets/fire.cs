@@ -12,9 +12,9 @@ public partial class FireProjectile : MonoBehaviour
 	public IEnumerator ArmMegaBlast()
 	{
 		SetFireState(0);
-		for (float CO = shotDelayTime; CO > 0; CO -= Time.deltaTime)
+		for (float delayLeft = shotDelayTime; delayLeft > 0; delayLeft -= Time.deltaTime)
 		{
-			gameObject.SendMessage(("ChangeShotDelay"), CO, SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage(("ChangeShotDelay"), delayLeft, SendMessageOptions.DontRequireReceiver);
 			PlayNukeDisabled();
 			yield return null;
 		}

@@ -519,7 +519,7 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         SelectGameArenaRandomOrNot();
         playerTurretSelected = true;
         enemiesSelected = true;
-        int whichLvl = 0;
+        int roll = 0;
         if (sel_diff != 0)
         {
             int difficulty = sel_diff;
@@ -566,8 +566,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
                 cpuDumbness = 1f;
                 cpuWaitTime = 1;
                 origTime = 61f + checked(sel_enemies * 10);
-                whichLvl = UnityEngine.Random.Range(0, 10);
-                if (!(whichLvl > 5))
+                roll = UnityEngine.Random.Range(0, 10);
+                if (!(roll > 5))
                 {
                     selectPlayer = true;
                 }
@@ -596,8 +596,8 @@ public partial class GameManager : UnityEngine.MonoBehaviour
                 cpuDumbness = 1f;
                 cpuWaitTime = 2;
                 origTime = 91f + checked(sel_enemies + 12);
-                whichLvl = UnityEngine.Random.Range(0, 10);
-                if (!(whichLvl > 5))
+                roll = UnityEngine.Random.Range(0, 10);
+                if (!(roll > 5))
                 {
                     selectPlayer = true;
                 }

@@ -25,7 +25,7 @@ public class BarrelPitch : MonoBehaviour
 
     private bool pitchReset;
 
-    private float temp_C;
+    private float storedAngle;
 
 
     //added for gui displays (needs to publish pitch angle)
@@ -55,7 +55,7 @@ public class BarrelPitch : MonoBehaviour
                 GameManager.storePRotationState = true;
                 this.pitchReset = false;
                 this.to = (base.transform).localRotation;
-                this.temp_C = this.currentAngle;
+                this.storedAngle = this.currentAngle;
             }
             else
             {
@@ -74,8 +74,8 @@ public class BarrelPitch : MonoBehaviour
             else
             {
                 this.pitchReset = false;
-                this.currentAngle = this.temp_C;
-                BarrelPitch.publishPitch = this.temp_C * -1;
+                this.currentAngle = this.storedAngle;
+                BarrelPitch.publishPitch = this.storedAngle * -1;
             }
             return;
         }
@@ -150,6 +150,6 @@ public class BarrelPitch : MonoBehaviour
         this.currentAngle = 0;
         this.dif = 0;
         this.pitchReset = false;
-        this.temp_C = 0;
+        this.storedAngle = 0;
     }
 }

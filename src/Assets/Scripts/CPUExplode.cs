@@ -26,9 +26,9 @@ public class CPUExplode : MonoBehaviour {
 	// listen for any collisions and detonate
 	public void OnCollisionEnter(Collision collision){
 		
-		var oTemp = collision.contacts[0];
-		var rot = Quaternion.FromToRotation(Vector3.up, oTemp.normal);
-		var pos = oTemp.point;
+		var contact = collision.contacts[0];
+		var rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
+		var pos = contact.point;
 		
 		var objectName = collision.collider.name;
 		

@@ -16,7 +16,7 @@ public class TurretGameLogic : MonoBehaviour
 	private object shieldclone;
 	private object hitPnt;
 	private object hitCount;
-	private object diffculty;
+	private object difficulty;
 	private bool projectileShot;
 	private GameObject playerHealthGUI;
 	private int setSmudge;
