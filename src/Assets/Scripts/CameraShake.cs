@@ -86,7 +86,7 @@ public class CameraShake : MonoBehaviour
             Vector3 angles = (base.transform).eulerAngles;
             angles.z = tilt;
             (base.transform).eulerAngles = angles;
-            if (wobblePhase > 3.14159274f * 2)
+            if (wobblePhase > Mathf.PI * 2)
             {
                 this.hitTime = Time.time;
                 this.wobbleDistance = this.wobbleDistance * this.distanceDecrease;
