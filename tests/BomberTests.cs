@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 20: the bomber scripts, each from its start with the objects it names.
+// The bomber scripts, each from its start with the objects it names.
 public class BomberTests
 {
     static GameObject Go(string name, params Type[] types) { return new GameObject(name, types); }

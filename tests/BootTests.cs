@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Job 1 (boot) and job 17 (the ToggleMusic and Info buttons).
+// Boot, and the ToggleMusic and Info buttons.
 public class BootTests
 {
     static void Boot(bool demo)

@@ -1,4 +1,4 @@
-// Jobs 6-9 and 18: the player's shots, what they hit, the CPU turrets' shots, the player's damage, the dropship.
+// The player's shots, what they hit, the CPU turrets' shots, the player's damage, the dropship.
 using System;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 10 and 11: how a round ends, and the final score.
+// How a round ends, and the final score.
 using UnityEngine;
 using Xunit;
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2 (start a round), 3 (arena set-up), 4 (round clock and HUD) and 5 (aiming), on the levels of examples/Play.
+// Starting a round, the arena's set-up, the round clock and HUD, and aiming, on the levels of examples/Play.
 public class RoundTests
 {
     const float F = 0.02f;

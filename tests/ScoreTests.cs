@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// Jobs 12 (score screen), 13 (posting a score), 14 (high scores and stats) and 19 (registration),
+// The score screen, posting a score, high scores and stats, and registration,
 // against the score server stand-in (stubs/ScoreServer) on a free loopback port. Nothing here makes
 // a valid registration code: every test runs behind DHS.getMac.
 public class ScoreTests

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15 and 16: level changes through LevelLoadFade, menu buttons, HUD and level dressing.
+// Level changes through LevelLoadFade, menu buttons, HUD and level dressing.
 public class ScreenTests
 {
     static GameObject Go(string name, params Type[] types) { return new GameObject(name, types); }

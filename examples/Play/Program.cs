@@ -19,7 +19,7 @@ static class Program
         Engine.Reset();
         Levels.Register();
 
-        // 1. Boot: the GameManager starts the menu music; SetUpGoTo goes on to Demo_Intro.
+        // Boot: the GameManager starts the menu music; SetUpGoTo goes on to Demo_Intro.
         Application.LoadLevel(Levels.Boot);
         Until("Demo_Intro", 5);
         Console.WriteLine("GameManager ready: " + GameManager.ready + ", menu music playing: " + GameManager.instance.MenuAudio.audio.isPlaying);
@@ -28,12 +28,12 @@ static class Program
         Application.LoadLevel("GameStart");
         Until("GameStart", 5);
 
-        // 2. GameStart: the start button is clicked.
+        // GameStart: the start button is clicked.
         GameObject.Find("StartButton").SendMessage("OnMouseDown");
         Until(GameManager.whichLevel, 5);
         Engine.Step(Frame);
 
-        // 3. The arena is set up.
+        // The arena is set up.
         GameObject player = GameObject.Find("Player");
         Console.WriteLine("Player at " + player.transform.position + ", heading " + Round(player.transform.eulerAngles.y));
         for (int i = 1; i <= GameManager.sel_enemies; i++)
@@ -41,7 +41,7 @@ static class Program
         Console.WriteLine("Bunkers: health " + GameManager.healthBunkerCount + ", nuke " + GameManager.nukeBunkerCount + ", shield " + GameManager.shieldBunkerCount);
         Hud();
 
-        // 4. A few seconds of input: turn, raise the barrel, raise the velocity, fire.
+        // A few seconds of input: turn, raise the barrel, raise the velocity, fire.
         Input.SetAxis("Heading", 1f);
         Hold("Heading", 1f);
         Hold("PitchDown", 1f);
