@@ -14,7 +14,7 @@ public partial class FireProjectile : MonoBehaviour
 		SetFireState(0);
 		for (float delayLeft = shotDelayTime; delayLeft > 0; delayLeft -= Time.deltaTime)
 		{
-			gameObject.SendMessage(("ChangeShotDelay"), delayLeft, SendMessageOptions.DontRequireReceiver);
+			gameObject.SendMessage("ChangeShotDelay", delayLeft, SendMessageOptions.DontRequireReceiver);
 			PlayNukeDisabled();
 			yield return null;
 		}

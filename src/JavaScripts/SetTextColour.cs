@@ -5,6 +5,6 @@ public class SetTextColour : UnityEngine.MonoBehaviour
 
 	public virtual void Start()
 	{
-		(( (( guiText )).material )).color = Colour;
+		guiText.material.color = Colour;
 	}
 }

@@ -3,6 +3,6 @@ public class scoreDebug : UnityEngine.MonoBehaviour
 {
 	public virtual void Update()
 	{
-		(( guiText )).text = GameManager.gameScore.ToString();
+		guiText.text = GameManager.gameScore.ToString();
 	}
 }

@@ -5,11 +5,11 @@ public class setupTxt : UnityEngine.MonoBehaviour
 	{
 		if (!GameManager.DEMO)
 		{
-			(( guiText )).text = "v1.6 - Registered";
+			guiText.text = "v1.6 - Registered";
 		}
 		else
 		{
-			(( guiText )).text = "v1.6 - UnRegistered";
+			guiText.text = "v1.6 - UnRegistered";
 		}
 	}
 }

@@ -16,8 +16,8 @@ public partial class LastTowerStanding : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Time.timeScale = 1f;
 		GT.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("CPU Truuets Left: ", GameManager.cpuTurrets);
-		(( base.audio )).volume = 0.9f;
-		(( base.audio )).Play();
+		base.audio.volume = 0.9f;
+		base.audio.Play();
 	}
 
 	public virtual void Update()

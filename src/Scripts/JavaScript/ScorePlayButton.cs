@@ -56,7 +56,7 @@ public class ScorePlayButton : UnityEngine.MonoBehaviour
 
 	public virtual void StartAgain()
 	{
-		if (!(( UnityEngine.Time.timeScale == 1f )))
+		if (!(UnityEngine.Time.timeScale == 1f))
 		{
 			UnityEngine.Time.timeScale = 1f;
 		}

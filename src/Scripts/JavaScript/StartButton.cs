@@ -7,7 +7,7 @@ public class StartButton : UnityEngine.MonoBehaviour
 
 	public virtual void OnMouseDown()
 	{
-		if (!(( UnityEngine.Time.timeScale == 1f )))
+		if (!(UnityEngine.Time.timeScale == 1f))
 		{
 			UnityEngine.Time.timeScale = 1f;
 		}

@@ -3,7 +3,7 @@ public partial class TimeOutScreen : UnityEngine.MonoBehaviour
 {
 	public virtual void Start()
 	{
-		if (!(( UnityEngine.Time.timeScale == 1f )))
+		if (!(UnityEngine.Time.timeScale == 1f))
 		{
 			UnityEngine.Time.timeScale = 1f;
 		}
