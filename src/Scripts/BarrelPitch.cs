@@ -113,9 +113,9 @@ public class BarrelPitch : MonoBehaviour
         if (RuntimeServices.EqualityOperator(direction, "up"))
         {
             this.deltaAngle = this.tiltSpeed * Time.deltaTime;
-            if (this.currentAngle < 0)
+            if (this.currentAngle < this.minAngle)
             {
-                if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", this.currentAngle, this.deltaAngle), 0)))
+                if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", RuntimeServices.InvokeBinaryOperator("op_Addition", this.currentAngle, this.deltaAngle), this.minAngle)))
                 {
                     this.currentAngle = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", this.currentAngle, this.deltaAngle));
                     BarrelPitch.publishPitch = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", BarrelPitch.publishPitch, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.deltaAngle, -1)));
@@ -127,7 +127,7 @@ public class BarrelPitch : MonoBehaviour
         else if (RuntimeServices.EqualityOperator(direction, "down"))
         {
             this.deltaAngle = this.tiltSpeed * -1 * Time.deltaTime;
-            if (this.currentAngle > -80)
+            if (this.currentAngle > this.maxAngle)
             {
                 BarrelPitch.publishPitch = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", BarrelPitch.publishPitch, RuntimeServices.InvokeBinaryOperator("op_Multiply", this.deltaAngle, -1)));
                 this.currentAngle = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Addition", this.currentAngle, this.deltaAngle));
