@@ -387,45 +387,45 @@ public partial class GameManager : UnityEngine.MonoBehaviour
         {
             for (int i = 0; i < 5; i = checked(i + 1))
             {
-                int num = int.Parse(str.Substring(i, 1));
-                int num2 = checked(i + 1);
-                if (num2 == 1)
+                int digit = int.Parse(str.Substring(i, 1));
+                int position = checked(i + 1);
+                if (position == 1)
                 {
                     UnityRuntimeServices.Invoke(ScoreText1, "SendMessage", new object[]{
 						"SetScoreTexture",
-						num
+						digit
 					}, typeof(UnityEngine.MonoBehaviour));
 
                 }
-                else if (num2 == 2)
+                else if (position == 2)
                 {
                     UnityRuntimeServices.Invoke(ScoreText2, "SendMessage", new object[]{
 						"SetScoreTexture",
-						num
+						digit
 					}, typeof(UnityEngine.MonoBehaviour));
 
                 }
-                else if (num2 == 3)
+                else if (position == 3)
                 {
                     UnityRuntimeServices.Invoke(ScoreText3, "SendMessage", new object[]{
 						"SetScoreTexture",
-						num
+						digit
 					}, typeof(UnityEngine.MonoBehaviour));
 
                 }
-                else if (num2 == 4)
+                else if (position == 4)
                 {
                     UnityRuntimeServices.Invoke(ScoreText4, "SendMessage", new object[]{
 						"SetScoreTexture",
-						num
+						digit
 					}, typeof(UnityEngine.MonoBehaviour));
 
                 }
-                else if (num2 == 5)
+                else if (position == 5)
                 {
                     UnityRuntimeServices.Invoke(ScoreText5, "SendMessage", new object[]{
 						"SetScoreTexture",
-						num
+						digit
 					}, typeof(UnityEngine.MonoBehaviour));
                 }
             }
