@@ -39,47 +39,47 @@ internal class SetCameraSmudge___generator160_Enumerator : Boo.Lang.AbstractGene
 
 		selected = which;
 		if (RuntimeServices.EqualityOperator(selected, 0)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge0;
+			self.guiTexture.texture = self.cameraSmudge0;
 			return Yield(1, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 1)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge1;
+			self.guiTexture.texture = self.cameraSmudge1;
 			return Yield(2, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 2)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge2;
+			self.guiTexture.texture = self.cameraSmudge2;
 			return Yield(3, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 3)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge3;
+			self.guiTexture.texture = self.cameraSmudge3;
 			return Yield(4, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 4)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge4;
+			self.guiTexture.texture = self.cameraSmudge4;
 			return Yield(5, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 5)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge5;
+			self.guiTexture.texture = self.cameraSmudge5;
 			return Yield(6, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 6)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge6;
+			self.guiTexture.texture = self.cameraSmudge6;
 			return Yield(7, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 7)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge7;
+			self.guiTexture.texture = self.cameraSmudge7;
 			return Yield(8, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 8)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge8;
+			self.guiTexture.texture = self.cameraSmudge8;
 			return Yield(9, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 9)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge9;
+			self.guiTexture.texture = self.cameraSmudge9;
 			return Yield(10, null);
 		}
 		if (RuntimeServices.EqualityOperator(selected, 10)) {
-			self.guiTexture.texture = (Texture)self.cameraSmudge10;
+			self.guiTexture.texture = self.cameraSmudge10;
 			return Yield(11, null);
 		}
 
